@@ -1,5 +1,4 @@
 using UnityEngine;
-using MoreGamers;
 
 /// <summary>
 /// Paints customizable vehicles. The local player's vehicle, or any vehicle in single-player, reads
