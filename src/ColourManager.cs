@@ -75,7 +75,7 @@ public class ColourManager : MonoBehaviour
             CarInfo currentCar = SaveGameHandler.instance.GetCar();
             // A custom colour with a gold or silver finish takes the pattern path, with "Custom"
             // as the pattern name.
-            if (currentCar.CurrentColour == "Custom" && currentCar.PaintType == PaintType.None)
+            if (currentCar.currentColour == "Custom" && currentCar.paintType == PaintType.basic)
             {
                 colour = currentCar.customColour;
                 ColourAvailable = true;
@@ -85,13 +85,13 @@ public class ColourManager : MonoBehaviour
             {
                 c = false;
 
-                getColour = currentCar.CurrentColour;
+                getColour = currentCar.currentColour;
 
-                if (currentCar.PaintType == PaintType.gold)
+                if (currentCar.paintType == PaintType.gold)
                 {
                     Gold = true;
                 }
-                else if (currentCar.PaintType == PaintType.silver)
+                else if (currentCar.paintType == PaintType.silver)
                 {
                     Silver = true;
                 }

@@ -40,7 +40,7 @@ public class UIVehicleicon : MonoBehaviour
         if (!Custom) { return; }
         Material mat = new Material(ColourChange[0].materials[MaterialToChangeForSkin]);
 
-        if (Info.paintType == PaintType.colour)
+        if (Info.paintType == PaintType.basic)
         {
             mat = new Material(Shader.Find(" Diffuse"));
             if (Info.currentColour == "Custom")
@@ -180,7 +180,7 @@ public class UIVehicleicon : MonoBehaviour
         CarInfo Info = SaveGameHandler.instance.GetCar(thisVehicle);
 
 
-        if (Info.paintType == PaintType.colour || Info.currentColour == "Custom")
+        if (Info.paintType == PaintType.basic || Info.currentColour == "Custom")
         {
             ChangeSkin(data.pattern);
         }
