@@ -1,0 +1,5 @@
+// Stand-in for the Google Mobile Ads type the game's API declarations (src/GoogleMobileAds) name.
+namespace GoogleMobileAds.Api
+{
+	public enum PurchaseResolutionType { Canceled, Failure, Success }
+}

@@ -1,0 +1,13 @@
+// Stand-in for XboxCtrlrInput over the engine's input: A, B, X and Y are joystick buttons 0 to 3;
+// the other buttons are not mapped and never read as pressed.
+using UnityEngine;
+
+public enum XboxButton { A, B, X, Y, Start, Back, LeftBumper, RightBumper }
+
+public static class XCI
+{
+	public static bool GetButtonDown(XboxButton button)
+	{
+		return button <= XboxButton.Y && Input.GetKeyDown(KeyCode.JoystickButton0 + (int)button);
+	}
+}
