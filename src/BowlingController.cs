@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BowlingController : MonoBehaviour
+{
+	public float lowestPiece;
+
+	public void ResetMode() { }
+}

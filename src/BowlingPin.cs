@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BowlingPin : MonoBehaviour
+{
+	public BowlingPinManager bm;
+	public bool GetUpright { get; set; }
+}

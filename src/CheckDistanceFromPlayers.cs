@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CheckDistanceFromPlayers : MonoBehaviour
+{
+	public bool HasPlayer { get { return false; } }
+}

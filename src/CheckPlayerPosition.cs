@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CheckPlayerPosition : MonoBehaviour
+{
+	public bool HasPlayer { get { return false; } }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CustomiseMenuControler : MonoBehaviour
+{
+	public void UseColour(Color colour, bool apply) { }
+}

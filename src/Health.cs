@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Health : MonoBehaviour
+{
+	public void TakeDamage(RocketData rocket) { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ModeType3 : MonoBehaviour
+{
+	public bool gameHasStarted;
+}

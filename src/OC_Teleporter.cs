@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class OC_Teleporter : MonoBehaviour
+{
+	public Transform linkedObject;
+	public int ownerID;
+}

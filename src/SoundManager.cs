@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour
+{
+	public static void PlayOnce(AudioSource source, string clipName) { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpawnClass : MonoBehaviour
+{
+	public void SpawnPlayer(Transform spawned, PlayerState state) { }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TargetArrow : MonoBehaviour
+{
+	public static TargetArrow Instance;
+
+	public void ChangeTarget(GameObject target) { }
+	public void SetColors(Color near, Color far) { }
+	public void RemoveTarget() { }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WheelEnhance : MonoBehaviour
+{
+	public VehicleParent carScript;
+	public float poppedRadius;
+	public float poppedHeight;
+}
