@@ -11,4 +11,6 @@ public class SinglePlayerManager : MonoBehaviour
 	public string getModeDiscription(SoloGameMode mode) { return null; }
 	public string getModeScore(SoloGameMode mode) { return null; }
 	public void StartGame(SoloGameMode mode, MapSelection map) { }
+	public ISinglePlayerGameMode GetMode(SoloGameMode mode) { return null; }
+	public void QuitGame() { }
 }
