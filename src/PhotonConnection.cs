@@ -4,5 +4,11 @@ public class PhotonConnection : MonoBehaviour
 {
 	public static PhotonConnection Instance;
 
+	void Awake()
+	{
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public void RefreshServer() { }
 }

@@ -4,6 +4,12 @@ public class PhotonController : MonoBehaviour
 {
 	public static PhotonController Instance;
 
+	void Awake()
+	{
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public bool shutdown;
 	public bool ShowingAdvert;
 

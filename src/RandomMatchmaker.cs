@@ -4,6 +4,12 @@ public class RandomMatchmaker : MonoBehaviour
 {
 	public static RandomMatchmaker Instance;
 
+	void Awake()
+	{
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public BaseMode gameMode;
 	public MapController gameMap;
 

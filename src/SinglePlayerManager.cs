@@ -4,6 +4,12 @@ public class SinglePlayerManager : MonoBehaviour
 {
 	public static SinglePlayerManager Instance;
 
+	void Awake()
+	{
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public GameObject vehicle;
 	public MapController mapController;
 
