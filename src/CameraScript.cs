@@ -337,8 +337,6 @@ public class CameraScript : MonoBehaviour
 						break;
 					}
 				}
-
-				target = null;
 			}
 		}
 	}
