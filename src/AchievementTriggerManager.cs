@@ -270,7 +270,7 @@ public class AchievementTriggerManager : MonoBehaviour
 		
 		if(achievementName == "It's Not The Size That Counts")
 		{
-			if(CurrentVehicle == Vehicles.Limo)
+			if(CurrentVehicle == Vehicles.Mini)
 			{
 				if(GameWon)
 				{
