@@ -133,6 +133,7 @@ public class ColourManager : MonoBehaviour
             if (GetColour != Color.clear)
             {
                 VehicleColour = ControlScript.Instance.carData.GetColour(getColour);
+                c = true;
             }
             else
             {
@@ -245,7 +246,7 @@ public class ColourManager : MonoBehaviour
             {
                 if (target.transform.Find("Renderer2"))
                 {
-                    target.transform.Find("Renderer2").renderer.materials[0] = null;
+                    target.transform.Find("Renderer2").renderer.material = Mat;
                     target.transform.Find("Renderer2").renderer.materials[0].color = VehicleColour;
                 }
             }
@@ -263,7 +264,7 @@ public class ColourManager : MonoBehaviour
             {
                 if (target.transform.Find("Renderer2"))
                 {
-                    target.transform.Find("Renderer2").renderer.material = null;
+                    target.transform.Find("Renderer2").renderer.material = Mat;
                     target.transform.Find("Renderer2").renderer.materials[0].color = VehicleColour;
                 }
             }
@@ -283,7 +284,7 @@ public class ColourManager : MonoBehaviour
                 if (target.transform.Find("Renderer2"))
                 {
                     Debug.Log("renderer found");
-                    target.transform.Find("Renderer2").renderer.material = null;
+                    target.transform.Find("Renderer2").renderer.material = Mat;
                     target.transform.Find("Renderer2").renderer.materials[0].color = VehicleColour;
                 }
                 Debug.Log("use default");
@@ -293,7 +294,7 @@ public class ColourManager : MonoBehaviour
                 if (target.transform.Find("Renderer2"))
                 {
                     Debug.Log("renderer found");
-                    target.transform.Find("Renderer2").renderer.materials[0] = Mat;
+                    target.transform.Find("Renderer2").renderer.material = Mat;
                 }
                 Debug.Log("not default");
             }
@@ -407,56 +408,56 @@ public class ColourManager : MonoBehaviour
                     // The wheels stay white when no pattern below matches.
                     Color ExhaustColour = Color.white;
 
-                    if (Mat.Equals(ControlScript.Instance.carData.GetColour("Gold")))
+                    if (Mat.name == "Gold")
                     {
                         ExhaustColour = Color.yellow;
                     }
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("JungleCamo")))
+                    else if (Mat.name == "JungleCamo")
                     {
                         ExhaustColour = new Color(0.31f, 0.44f, 0.22f);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("DessertCamo")))
+                    else if (Mat.name == "DessertCamo")
                     {
                         ExhaustColour = new Color(0.83f, 0.62f, 0.29f);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Fairy")))
+                    else if (Mat.name == "Fairy")
                     {
                         ExhaustColour = Color.magenta;
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Fishy")))
+                    else if (Mat.name == "Fishy")
                     {
                         ExhaustColour = new Color(0.37f, 0.54f, 1);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("GoldFishy")) || Mat.Equals(ControlScript.Instance.carData.GetColour("Samba")))
+                    else if (Mat.name == "GoldFishy" || Mat.name == "Samba")
                     {
                         ExhaustColour = new Color(1, 0.67f, 0);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("GreenStripes")) || Mat.Equals(ControlScript.Instance.carData.GetColour("Reptile")))
+                    else if (Mat.name == "GreenStripes" || Mat.name == "Reptile")
                     {
                         ExhaustColour = new Color(0.69f, 1, 0);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Honeycomb")))
+                    else if (Mat.name == "Honeycomb")
                     {
                         ExhaustColour = new Color(1, 0.6f, 0);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Jester")) || Mat.Equals(ControlScript.Instance.carData.GetColour("Tiger")))
+                    else if (Mat.name == "Jester" || Mat.name == "Tiger")
                     {
                         ExhaustColour = new Color(1, 0.47f, 0);
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Rainbow")) || Mat.Equals(ControlScript.Instance.carData.GetColour("RedStripes")))
+                    else if (Mat.name == "Rainbow" || Mat.name == "RedStripes")
                     {
                         ExhaustColour = Color.red;
                     }
 
-                    else if (Mat.Equals(ControlScript.Instance.carData.GetColour("Tartan")))
+                    else if (Mat.name == "Tartan")
                     {
                         ExhaustColour = new Color(0.5f, 0, 0);
                     }

@@ -28,7 +28,7 @@ public class HourBonusText : MonoBehaviour
         // Fields come from splitting DateTime.Now.ToString() on '/', ':' and ' ', so index 3 is
         // the hour and index 4 the minute only when the culture prints date then time in that
         // shape; another culture shifts the indexes or breaks int.Parse.
-        if (LastLoggedIn[3] == Date[3] || (int.Parse(LastLoggedIn[4]) >= int.Parse(Date[4]) && int.Parse(LastLoggedIn[3]) + 1 == int.Parse(Date[3])))
+        if (LastLoggedIn[0] == Date[0] && LastLoggedIn[1] == Date[1] && LastLoggedIn[2] == Date[2] && (LastLoggedIn[3] == Date[3] || (int.Parse(LastLoggedIn[4]) >= int.Parse(Date[4]) && int.Parse(LastLoggedIn[3]) + 1 == int.Parse(Date[3]))))
         {
             int min = 0;
             if (LastLoggedIn[3] == Date[3])

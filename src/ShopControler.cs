@@ -237,7 +237,7 @@ public class ShopControler : MonoBehaviour
         string[] sSplit = sysTime.Split(new char[] { '/', ':', ' ' });
         string[] fSplit = SaveGameHandler.instance.GetLastLoginDate().Split(new char[] { '/', ':', ' ' });
 
-        if (fSplit[3] == sSplit[3] || int.Parse(fSplit[4]) >= int.Parse(sSplit[4]) && int.Parse(fSplit[3]) + 1 == int.Parse(sSplit[3]))
+        if (fSplit[0] == sSplit[0] && fSplit[1] == sSplit[1] && fSplit[2] == sSplit[2] && (fSplit[3] == sSplit[3] || int.Parse(fSplit[4]) >= int.Parse(sSplit[4]) && int.Parse(fSplit[3]) + 1 == int.Parse(sSplit[3])))
         {
             string m = string.Empty;
 

@@ -77,11 +77,11 @@ public class UIVehicleicon : MonoBehaviour
 
             if (Info.paintType == PaintType.silver)
             {
-                ControlScript.Instance.carData.GetMaterial(ref mat, "Silver");
+                ControlScript.Instance.carData.GetMaterial(ref mat, "silver");
             }
             else if (Info.paintType == PaintType.gold)
             {
-                ControlScript.Instance.carData.GetMaterial(ref mat, "Gold");
+                ControlScript.Instance.carData.GetMaterial(ref mat, "gold");
             }
 
             Material temp = new Material(mat);
