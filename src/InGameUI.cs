@@ -449,7 +449,7 @@ public class InGameUI : MonoBehaviour
             ModeTimerLabel.text =
               System.TimeSpan.FromSeconds(time).Minutes.ToString("D2") + "\t\t:" +
               System.TimeSpan.FromSeconds(time).Seconds.ToString("D2") + "\t\t:" +
-              (System.TimeSpan.FromSeconds(time).Milliseconds * .1f).ToString("F0");
+              Mathf.Floor(System.TimeSpan.FromSeconds(time).Milliseconds * .1f).ToString("F0");
         }
         else
         {

@@ -30,7 +30,7 @@ public class PinballColliders : MonoBehaviour
 
 		// A "Resetter" reacts only to the player car; a trigger with any other name starts a new
 		// turn for anything that enters it.
-		if(collider.transform.tag != "PlayerCar" && gameObject.name == "Resetter")
+		if(collider.transform.tag != "EnemyCar" && gameObject.name == "Resetter")
 		{
 			return;
 		}
@@ -53,7 +53,7 @@ public class PinballColliders : MonoBehaviour
 	private void OnCollisionEnter (Collision collider)
 	{
 		
-		if(collider.transform.tag != "PlayerCar")
+		if(collider.transform.tag != "EnemyCar")
 		{
 			return;
 		}
