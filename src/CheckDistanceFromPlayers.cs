@@ -1,6 +1,6 @@
-using UnityEngine;
-
-public class CheckDistanceFromPlayers : MonoBehaviour
+/// <summary>
+/// A checkpoint where world objects spawn, kept clear while a player is within range of it.
+/// </summary>
+public class CheckDistanceFromPlayers : CheckPlayerPosition
 {
-	public bool HasPlayer { get { return false; } }
 }

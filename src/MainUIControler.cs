@@ -34,6 +34,7 @@ public class MainUIControler : MonoBehaviour
 
 	private SoloGameMode ResultsMode;
 	private Action NoteConfirmed;
+	private ReconnectionState Reconnection;
 
 	void Awake()
 	{
@@ -167,6 +168,7 @@ public class MainUIControler : MonoBehaviour
 	public void CloseNote()
 	{
 		NoteConfirmed = null;
+		Reconnection = ReconnectionState.None;
 		NotePanel.SetActive(false);
 	}
 
@@ -178,6 +180,26 @@ public class MainUIControler : MonoBehaviour
 	public void OpenReconnection(string message, ReconnectionState state)
 	{
 		ShowNote(string.Empty, message, false);
+		Reconnection = state;
+	}
+
+	/// <summary>
+	/// The reconnection note, while it shows, closes once connected, or tells of the failure.
+	/// </summary>
+	public void ReconnectionDone(bool connected)
+	{
+		if (Reconnection == ReconnectionState.None)
+		{
+			return;
+		}
+		if (connected)
+		{
+			CloseNote();
+		}
+		else
+		{
+			ShowNote(string.Empty, "Not Connected", true);
+		}
 	}
 
 	public void QueueNewAchievement(Achievement achievement)
@@ -193,6 +215,7 @@ public class MainUIControler : MonoBehaviour
 	private void ShowNote(string title, string body, bool buttons)
 	{
 		NoteConfirmed = null;
+		Reconnection = ReconnectionState.None;
 		NoteTitle.text = title;
 		NoteBody.text = body;
 		NoteButtons.SetActive(buttons);

@@ -18,9 +18,9 @@ public class PlayerManager : MonoBehaviour {
 	float timerIncrement;
 
 	/// <summary>
-	/// Each timer counts up to its reset value and wraps to 0, and a reset value of 0 disables it.
-	/// Both timers write timerIncrement, and the survivor value wins when both run. For example, a
-	/// reset of 10 s after 4 s gives 0.4.
+	/// Each timer counts up until a reset coroutine sets it back to 0, and a reset value of 0
+	/// disables it. Both timers write timerIncrement, 0 once past the reset value, and the survivor
+	/// value wins when both run. For example, a reset of 10 s after 4 s gives 0.4.
 	/// </summary>
 	void Update()
 	{
@@ -31,7 +31,6 @@ public class PlayerManager : MonoBehaviour {
 			timerIncrement = (tempresetZombie / resetTimerZombie);
 			if( tempresetZombie >= resetTimerZombie)
 			{
-				tempresetZombie = 0;
 				timerIncrement = 0;
 			}
 		}
@@ -42,7 +41,6 @@ public class PlayerManager : MonoBehaviour {
 			timerIncrement = (tempresetSurvivor / resetTimerSurvivor);
 			if(tempresetSurvivor >= resetTimerSurvivor)
 			{
-				tempresetSurvivor = 0;
 				timerIncrement = 0;
 			}
 		}
@@ -70,7 +68,7 @@ public class PlayerManager : MonoBehaviour {
 					if(tempresetZombie != 0)
 					{
 						// This starts only when the running zombie count is nonzero at spawn time.
-						// Right after a wrap the count is 0 and no coroutine starts.
+						// Right after a reset the count is 0 and no coroutine starts.
 						StartCoroutine(ZombieResetPosition(_playerPrefab));
 						break;
 					}

@@ -27,8 +27,8 @@ public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 
 	public int myCoinsCollected;//how many coins this local player has
 
-	int coinNumber;
-	int prevCoinNumber;
+	int coinNumber = -1;
+	int prevCoinNumber = -1;
 	bool gotSecondCoin;
 	int totalCoins;
 	bool spawnEffect;//use this for spawning the effect ONCE
