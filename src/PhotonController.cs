@@ -40,7 +40,9 @@ public class PhotonController : MonoBehaviour
 		vehicle.tag = "PlayerCar";
 		vehicle.transform.GetChild(0).tag = "LocalPlayer";
 		ControlScript.Instance.newVehicle = vehicle;
-		ColourManager.Instance.ApplyColour(vehicle, true);
+		car.timesUsed++;
+		AchievementTriggerManager.Instance.CurrentVehicle = ControlScript.Instance.carData.GetCarFromName(car.name).GetVehicleType;
+		AchievementTriggerManager.Instance.CurrentColour = car.currentColour;
 	}
 
 	public void KickPlayer()

@@ -52,9 +52,12 @@ public class SinglePlayerManager : MonoBehaviour
 	{
 		yield return null;
 		mapController = RandomMatchmaker.Instance.gameMap;
-		string car = SaveGameHandler.instance.GetCar().name;
-		vehicle = (GameObject)Instantiate(System.Array.Find(vehicles, v => v.name == car));
+		CarInfo car = SaveGameHandler.instance.GetCar();
+		car.timesUsed++;
+		vehicle = (GameObject)Instantiate(System.Array.Find(vehicles, v => v.name == car.name));
 		ControlScript.Instance.newVehicle = vehicle;
+		AchievementTriggerManager.Instance.CurrentVehicle = ControlScript.Instance.carData.GetCarFromName(car.name).GetVehicleType;
+		AchievementTriggerManager.Instance.CurrentColour = car.currentColour;
 		mapController.SinglePlayerSetup(vehicle);
 		MainUIControler.Instance.GoToIngame(false, mode);
 		GetMode(mode).InitialiseMode();

@@ -47,6 +47,15 @@ public class VehicleParent : MonoBehaviour
 		startDrop = stunt;
 	}
 
+	/// <summary>
+	/// Every vehicle paints itself as it appears: the player's own from the save, another player's
+	/// from the paint its owner published.
+	/// </summary>
+	void Start()
+	{
+		ColourManager.Instance.ApplyColour(gameObject);
+	}
+
 	void FixedUpdate()
 	{
 		Rigidbody body = rigidbody;

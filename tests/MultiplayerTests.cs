@@ -25,7 +25,6 @@ public class MultiplayerTests : GameTest
 		World.Set(RandomMatchmaker.Instance, "Maps", new[] { MapSelection.Coliseum });
 		World.Add<IdleWarning>(Hud.gameObject).enabled = false;
 		car = World.Vehicle("PhotonCar");
-		World.Add<PhotonView>(car);
 		PhotonHost.AddPrefab(car);
 		Host.AddLevel(1, "Menu", Lobby);
 		Host.AddLevel(17, "Coliseum", Map);

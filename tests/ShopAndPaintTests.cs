@@ -50,11 +50,10 @@ public class ShopAndPaintTests : GameTest, IDisposable
 		return data;
 	}
 
-	/// <summary>A spawned vehicle with its PhotonView and a renderer at each part path.</summary>
+	/// <summary>A spawned vehicle with a renderer at each part path.</summary>
 	static GameObject Vehicle(string name, params string[] parts)
 	{
 		GameObject prefab = World.Vehicle(name);
-		prefab.AddComponent<PhotonView>();
 		foreach (string path in parts)
 		{
 			Transform at = prefab.transform;

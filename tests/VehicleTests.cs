@@ -39,7 +39,6 @@ public class VehicleTests : GameTest
 
 	static CarController Controller(VehicleParent vehicle, ModeType3 mode)
 	{
-		vehicle.gameObject.AddComponent<PhotonView>();
 		CarController controller = vehicle.gameObject.AddComponent<CarController>();
 		controller.WheelColliders = vehicle.wheels;
 		controller.carRigidBody = vehicle.rigidbody;
@@ -310,7 +309,6 @@ public class VehicleTests : GameTest
 	{
 		World.Game();
 		VehicleParent vehicle = Spawn();
-		vehicle.gameObject.AddComponent<PhotonView>();
 		HornScript horn = vehicle.GetComponent<HornScript>();
 		Host.Frame();
 		Assert.False(horn.HornSound.enabled);
@@ -342,9 +340,8 @@ public class VehicleTests : GameTest
 		Host.Frames(5);
 		PhotonPlayer rival = PhotonHost.AddPlayer("Rival");
 		VehicleParent own = Spawn();
-		own.gameObject.AddComponent<PhotonView>();
 		VehicleParent other = Spawn();
-		PhotonHost.SetOwner(other.gameObject.AddComponent<PhotonView>(), rival);
+		PhotonHost.SetOwner(other.GetComponent<PhotonView>(), rival);
 
 		GameObject rocket = World.Object("Rocket");
 		World.Add<PhotonView>(rocket);
