@@ -118,18 +118,28 @@ public class BaseMode : Photon.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves the best score, and a win when first of more than one player; scores start again.
+	/// Saves the best score, and a win when first of more than one player; the round's achievements
+	/// are checked; scores start again.
 	/// </summary>
 	void EndRound()
 	{
 		ModeActive = false;
 		Timer = EndPause;
+		int rank = Array.IndexOf(Ranked(), PhotonNetwork.player);
+		bool won = PhotonNetwork.playerList.Length > 1 && rank == 0;
 		SaveGameHandler.instance.SetScore(StatsName + "Best", Score(PhotonNetwork.player));
-		if (PhotonNetwork.playerList.Length > 1 && Ranked()[0].isLocal)
+		if (won)
 		{
 			SaveGameHandler.instance.SetScore(StatsName + "Wins", SaveGameHandler.instance.GetScore(StatsName + "Wins") + 1);
 		}
 		SaveGameHandler.instance.SaveLocal();
+		AchievementTriggerManager tracker = AchievementTriggerManager.Instance;
+		tracker.CurrentMode = ThisMode;
+		tracker.PlayerCount = PhotonNetwork.playerList.Length;
+		tracker.GameWon = won;
+		tracker.PodiumFinish = rank < 3;
+		tracker.GameModeEnded();
+		tracker.ResetTrackers();
 		PhotonNetwork.player.SetCustomProperties(new Hashtable { { "score", 0 } });
 	}
 

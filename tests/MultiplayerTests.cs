@@ -64,6 +64,7 @@ public class MultiplayerTests : GameTest
 	{
 		GameObject level = World.Object("Coliseum");
 		MapController map = World.Add<MapController>(level);
+		map.thisMap = MapSelection.Coliseum;
 		map._variedStartPositions = Enumerable.Range(0, 3).Select(i => Point("Slot" + i, level, new Vector3(i * 10, 1, 0))).ToArray();
 		map.CoinBoxes = new[] { new Cube { Min = Point("Min", level, new Vector3(-20, 2, -20)).transform, Max = Point("Max", level, new Vector3(20, 6, 20)).transform } };
 		level.SetActive(true);
@@ -222,7 +223,7 @@ public class MultiplayerTests : GameTest
 		bob.SetCustomProperties(new Hashtable { { "pattern", "Custom" }, { "colour", new Vector3(1, 0, 0) }, { "paintType", 0 } });
 		GameObject theirs = (GameObject)UnityEngine.Object.Instantiate(car);
 		PhotonHost.SetOwner(theirs.GetPhotonView(), bob);
-		ColourManager.Instance.ApplyColour(theirs);
+		Host.Frame();
 		Assert.Equal(Color.red, theirs.transform.Find("Renderer").renderer.material.color);
 
 		Assert.Equal("Waiting For Players", Text(Hud, "SubtitleLable"));
@@ -256,6 +257,20 @@ public class MultiplayerTests : GameTest
 		Vector3 drop = map.GetCargoDropZone();
 		Assert.Equal(map.CargoYPosition, drop.y);
 		Assert.InRange(drop.x, -20, 20);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void D2_AWonRoundCountsTheWinAndUnlocksItsAchievements()
+	{
+		JoinStars(1);
+		PhotonHost.ReceiveRpc(stars.photonView, "StartCountdown");
+		PhotonNetwork.player.SetCustomProperties(new Hashtable { { "score", 9 } });
+		Host.Frames(90, 0.5f);
+		Assert.Equal("Game Over", Text(Hud, "CountDownLable"));
+		Assert.Equal(1, SaveGameHandler.instance.GetScore("CoinWins"));
+		Assert.True(AchievementManager.Instance.GeneralAchievements["On My First Whistle"].Unlocked);
+		Assert.True(AchievementManager.Instance.ModeAchievements["Pocket Money"].Unlocked);
 		Assert.Empty(Host.Exceptions);
 	}
 
