@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The vehicle's sounds, as CarController holds them; nothing plays through it yet.
+/// The vehicle's sound set, held by CarController in carSounds; no script plays it.
 /// </summary>
 public class Audio : MonoBehaviour
 {
