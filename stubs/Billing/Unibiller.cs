@@ -25,9 +25,6 @@ public static class Unibiller
 	}
 
 	public static int GetPurchaseCount(PurchasableItem item) { return item.purchaseCount; }
-
-	/// <summary>Unpaid: the purchase never completes.</summary>
-	public static void initiatePurchase(PurchasableItem item) { }
 }
 
 /// <summary>Test-only (not Unibill API): the one way anything becomes owned.</summary>

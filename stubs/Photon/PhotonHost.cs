@@ -54,15 +54,6 @@ public static class PhotonHost
 		return player;
 	}
 
-	/// <summary>Another client leaves the current room; the views it owns are destroyed, as PUN cleans up.</summary>
-	public static void RemovePlayer(PhotonPlayer player)
-	{
-		if (player.isLocal || PhotonNetwork.room == null || !PhotonNetwork.room.players.Remove(player)) return;
-		foreach (PhotonView view in GameObject.FindObjectsOfType<PhotonView>())
-			if (view.owner == player) GameObject.Destroy(view.gameObject);
-		PhotonNetwork.Send("OnPhotonPlayerDisconnected", player);
-	}
-
 	/// <summary>Registers a prefab under its name for PhotonNetwork.Instantiate; it becomes an asset, out of the scene.</summary>
 	public static void AddPrefab(GameObject prefab) { prefabs[prefab.name] = Host.Prefab(prefab); }
 

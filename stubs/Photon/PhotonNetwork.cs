@@ -37,7 +37,6 @@ public static class PhotonNetwork
 	public static string playerName { get { return player.name; } set { player.name = value; } }
 	public static PhotonPlayer[] playerList { get { return inRoom ? room.players.ToArray() : new PhotonPlayer[0]; } }
 	public static PhotonPlayer[] otherPlayers { get { return playerList.Where(p => !p.isLocal).ToArray(); } }
-	public static int countOfPlayers { get { return PhotonHost.rooms.Sum(r => r.playerCount) + (connected && !inRoom ? 1 : 0); } }
 
 	public static int GetPing() { return PhotonHost.Ping; }
 

@@ -14,15 +14,8 @@ public class PunRPC : Attribute { }
 
 public class PhotonMessageInfo { }
 
-/// <summary>What OnPhotonSerializeView writes and reads, in order.</summary>
-public class PhotonStream
-{
-	readonly Queue<object> data = new Queue<object>();
-	public bool isWriting;
-
-	public void SendNext(object obj) { data.Enqueue(obj); }
-	public object ReceiveNext() { return data.Dequeue(); }
-}
+/// <summary>What OnPhotonSerializeView writes and reads; nothing in the game serializes a view.</summary>
+public class PhotonStream { }
 
 public static class Extensions
 {

@@ -47,7 +47,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { return Host.axes.TryGetValue(axisName, out float v) ? v : 0f; }
 		public static bool GetButton(string buttonName) { return Host.held.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return Host.down.Contains(buttonName); }
-		public static bool GetKey(KeyCode key) { return GetButton(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return GetButtonDown(key.ToString()); }
 		public static bool anyKeyDown { get { return Host.down.Count > 0; } }
 	}
@@ -76,13 +75,8 @@ namespace UnityEngine
 
 		internal static void Reload() { values = null; }
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; Save(); }
-		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static void Save()
 		{
@@ -95,7 +89,6 @@ namespace UnityEngine
 		public static void Log(object message) { Host.Log.WriteLine(message); }
 		public static void LogWarning(object message) { Host.Log.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Host.Log.WriteLine("Error: " + message); }
-		public static void LogException(Exception exception) { Host.Report(exception); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -71,7 +71,6 @@ namespace UnityEngine
 		[HostOnly] internal List<Host.Invocation> m_Invokes = new List<Host.Invocation>();
 		[HostOnly] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 
@@ -84,7 +83,6 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.method == methodName); }
 
-		public bool IsInvoking(string methodName) { return m_Invokes.Exists(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -105,9 +103,7 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)Host.Call(this, methodName));
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
-		public void StopCoroutine(IEnumerator routine) { m_Coroutines.ForEach(c => c.done |= c.routine == routine); }
 
 		public void StopAllCoroutines() { m_Coroutines.ForEach(c => c.done = true); }
 	}

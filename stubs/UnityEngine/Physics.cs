@@ -133,12 +133,9 @@ namespace UnityEngine
 	public class WheelCollider : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f, suspensionDistance = 0.3f, mass = 20f;
+		public float radius = 0.5f, suspensionDistance = 0.3f;
 		public float motorTorque, brakeTorque, steerAngle, rpm;
 		protected override Bounds LocalBounds { get { return new Bounds(center, Vector3.one * radius * 2f); } }
-
-		/// <summary>Grounded when a collider other than the vehicle's own lies within radius and suspension below the wheel.</summary>
-		public bool isGrounded { get { return GetGroundHit(out WheelHit hit); } }
 
 		public bool GetGroundHit(out WheelHit hit)
 		{
@@ -182,8 +179,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public float mass = 1f;
+		public bool isKinematic;
 
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 
@@ -199,7 +196,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 
 		/// <summary>Pushes away from the explosion, lowered by upwardsModifier, fading to nothing at radius.</summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)

@@ -49,7 +49,6 @@ namespace UnityEngine
 		public Texture GetTexture(int nameID) { return GetTexture(Id(nameID)); }
 		public void SetTexture(string propertyName, Texture value) { properties[propertyName] = value; }
 		public void SetTexture(int nameID, Texture value) { SetTexture(Id(nameID), value); }
-		public Vector2 GetTextureOffset(string propertyName) { return properties.TryGetValue(propertyName + "_ST", out object v) ? (Vector2)v : Vector2.zero; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { properties[propertyName + "_ST"] = offset; }
 	}
 
@@ -67,7 +66,6 @@ namespace UnityEngine
 
 		/// <summary>A copy of the array: changing an element changes nothing until the array is assigned back.</summary>
 		public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 
 		public Bounds bounds
 		{
@@ -121,8 +119,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
-		public bool orthographic;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, orthographicSize = 5f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -134,7 +131,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 p = transform.InverseTransformDirection(position - transform.position);
-			float halfHeight = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z;
+			float halfHeight = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z;
 			float aspect = PixelWidth / PixelHeight;
 			return new Vector3((p.x / (halfHeight * aspect) * 0.5f + 0.5f) * PixelWidth + rect.x * Screen.width,
 				(p.y / halfHeight * 0.5f + 0.5f) * PixelHeight + rect.y * Screen.height, p.z);
@@ -142,7 +139,7 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			float halfHeight = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
+			float halfHeight = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
 			float aspect = PixelWidth / PixelHeight;
 			float nx = ((position.x - rect.x * Screen.width) / PixelWidth - 0.5f) * 2f, ny = ((position.y - rect.y * Screen.height) / PixelHeight - 0.5f) * 2f;
 			return transform.position + transform.TransformDirection(new Vector3(nx * halfHeight * aspect, ny * halfHeight, position.z));
@@ -153,7 +150,6 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
 	public static class Gizmos
@@ -166,9 +162,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float duration = 5f, startLifetime = 5f;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class AudioClip : Object
@@ -184,7 +177,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
 		public bool loop;
 		double startedAt = -1;
 

@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 
-		public int childCount { get { return m_Children.Count; } }
 
 		public Vector3 position
 		{
