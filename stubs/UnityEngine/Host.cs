@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly List<Level> levels = new List<Level>();
-		static readonly List<KeyValuePair<AsyncOperation, Level>> loads = new List<KeyValuePair<AsyncOperation, Level>>();
+		static readonly List<(AsyncOperation op, Level level, double due)> loads = new List<(AsyncOperation, Level, double)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static double time;
@@ -34,6 +34,9 @@ namespace UnityEngine
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "CarGame");
 
 		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+
+		/// <summary>How long an asynchronous level load takes in game seconds, as a big scene would; 0 ends it at the next frame.</summary>
+		public static float LoadSeconds;
 
 		/// <summary>Where Debug output goes; nowhere unless the host sets it.</summary>
 		public static TextWriter Log = TextWriter.Null;
@@ -82,7 +85,7 @@ namespace UnityEngine
 			Time.timeScale = 1f; Time.deltaTime = Time.fixedDeltaTime = 0.02f;
 			axes.Clear(); held.Clear(); down.Clear();
 			Exceptions.Clear(); Played.Clear(); OpenedUrls.Clear();
-			LoadedLevel = 0; LoadedLevelName = "";
+			LoadedLevel = 0; LoadedLevelName = ""; LoadSeconds = 0;
 			PlayerPrefs.Reload();
 			Social.Active = null;
 		}
@@ -93,7 +96,7 @@ namespace UnityEngine
 			for (int i = 0; i < count; i++) Frame(dt);
 		}
 
-		/// <summary>One frame: pending loads, new behaviours' Start, FixedUpdate, Update, due invokes and
+		/// <summary>One frame: due asynchronous loads, new behaviours' Start, FixedUpdate, Update, due invokes and
 		/// coroutines, LateUpdate, end-of-frame coroutines, then pending destroys.</summary>
 		public static void Frame(float dt = 0.02f)
 		{
@@ -101,7 +104,8 @@ namespace UnityEngine
 			inFrame = true;
 			Time.deltaTime = Time.fixedDeltaTime = dt * Time.timeScale;
 			time += Time.deltaTime;
-			foreach (var load in loads.ToArray()) { loads.Remove(load); Load(load.Value); load.Key.isDone = true; }
+			foreach (var load in loads.ToArray())
+				if (load.due <= time + 1e-6) { loads.Remove(load); Load(load.level); load.op.isDone = true; }
 			foreach (MonoBehaviour b in behaviours.ToArray()) EnsureStarted(b);
 			Phase("FixedUpdate");
 			Phase("Update");
@@ -251,7 +255,7 @@ namespace UnityEngine
 		{
 			Level level = levels.FirstOrDefault(l => key is int i ? l.index == i : l.name == (string)key);
 			if (level == null) { Debug.LogError("Level '" + key + "' couldn't be loaded because it has not been added to the build settings."); return; }
-			if (async != null) loads.Add(new KeyValuePair<AsyncOperation, Level>(async, level));
+			if (async != null) loads.Add((async, level, time + LoadSeconds));
 			else Load(level);
 		}
 

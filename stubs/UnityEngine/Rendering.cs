@@ -50,6 +50,7 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture value) { properties[propertyName] = value; }
 		public void SetTexture(int nameID, Texture value) { SetTexture(Id(nameID), value); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { properties[propertyName + "_ST"] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { return properties.TryGetValue(propertyName + "_ST", out object v) ? (Vector2)v : Vector2.zero; }
 	}
 
 	public class Renderer : Component
