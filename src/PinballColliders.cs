@@ -94,7 +94,7 @@ public class PinballColliders : MonoBehaviour
 				break;
 			default:
 				pinballMode.TriggerBumperScore(transformCache, 150);
-				if(renderer.material == hitMaterial[4])
+				if(renderer.sharedMaterial == hitMaterial[4])
 				{
 					renderer.material = hitMaterial[3];
 				}

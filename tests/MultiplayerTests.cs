@@ -18,7 +18,6 @@ public class MultiplayerTests : GameTest
 		PhotonHost.Reachable = reachable;
 		World.Game();
 		GameObject photon = GameObject.FindGameObjectWithTag("Photon");
-		World.Add<PhotonController>(photon);
 		World.Add<PhotonConnection>(photon);
 		stars = Mode(photon, "Stars", ModeType.StarMode, "Coin");
 		World.Set(RandomMatchmaker.Instance, "Modes", new[] { stars, Mode(photon, "Flags", ModeType.FlagMode, "Flag") });

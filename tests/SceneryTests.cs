@@ -222,11 +222,12 @@ public class SceneryTests : GameTest
 		Near(new Vector3(21, 0, 0), vertices[3]);
 		Assert.True(block.activeSelf);
 		Assert.All(block.transform.Cast<Transform>(), t => Assert.False(t.gameObject.activeSelf));
-		Assert.Same(cubemapper.GetRenderTexture(), shiny.GetTexture("_Cube"));
-		Assert.False(plain.HasProperty("_Cube"));
-		shiny.SetTexture("_Cube", null);
-		Host.Frames(148);
+		Assert.Same(cubemapper.GetRenderTexture(), body.materials[0].GetTexture("_Cube"));
+		Assert.False(body.materials[1].HasProperty("_Cube"));
 		Assert.Null(shiny.GetTexture("_Cube"));
+		body.materials[0].SetTexture("_Cube", null);
+		Host.Frames(148);
+		Assert.Null(body.materials[0].GetTexture("_Cube"));
 		Assert.True(blast);
 		Host.Frames(3);
 		Assert.False(blast);

@@ -80,7 +80,6 @@ public class ShopAndPaintTests : GameTest, IDisposable
 	{
 		UIVehicleicon icon = Menu<UIVehicleicon>("Icon", false);
 		World.Set(icon, "thisVehicle", vehicle);
-		World.Get<MeshRenderer[]>(icon, "ColourChange")[0].material = new Material(Shader.Find("Diffuse"));
 		icon.gameObject.SetActive(true);
 		return icon;
 	}
@@ -104,6 +103,17 @@ public class ShopAndPaintTests : GameTest, IDisposable
 		return car;
 	}
 
+	/// <summary>The game, in a room of its own as master.</summary>
+	static void Room()
+	{
+		World.Game();
+		ControlScript.Instance.startMultiPlayer();
+		PhotonNetwork.ConnectUsingSettings("1");
+		Host.Frames(5);
+		PhotonNetwork.CreateRoom(null, null, null);
+		Host.Frames(5);
+	}
+
 	static void AssertPaint(Material mat, string texture, Color colour)
 	{
 		Assert.Equal(texture, mat.mainTexture?.name);
@@ -112,7 +122,6 @@ public class ShopAndPaintTests : GameTest, IDisposable
 
 	static ShopControler Shop()
 	{
-		World.Add<PhotonController>(World.Object("PhotonController")).gameObject.SetActive(true);
 		ShopControler shop = Menu<ShopControler>("Shop", false);
 		IAPMenuButton prefab = World.Add<IAPMenuButton>(Host.Prefab(World.Object("IapButton")));
 		prefab.gameObject.SetActive(true);
@@ -223,13 +232,8 @@ public class ShopAndPaintTests : GameTest, IDisposable
 	[InlineData("Stripes", PaintType.gold, "gold", "Stripes")]
 	public void E1_ARemoteCarWearsItsOwnersPublishedPaintNotTheSave(string pattern, PaintType type, string material, string texture)
 	{
-		World.Game();
+		Room();
 		Paint("Red", PaintType.basic);
-		ControlScript.Instance.startMultiPlayer();
-		PhotonNetwork.ConnectUsingSettings("1");
-		Host.Frames(5);
-		PhotonNetwork.CreateRoom(null, null, null);
-		Host.Frames(5);
 		PhotonPlayer rival = PhotonHost.AddPlayer("Rival");
 		rival.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "pattern", pattern }, { "colour", new Vector3(0.2f, 0.4f, 0.6f) }, { "paintType", (int)type } });
 		GameObject car = Vehicle("PhotonCar");
@@ -239,6 +243,24 @@ public class ShopAndPaintTests : GameTest, IDisposable
 
 		Assert.Equal(material, Part(car, "Renderer").name);
 		AssertPaint(Part(car, "Renderer"), texture, pattern == "Custom" ? new Color(0.2f, 0.4f, 0.6f) : Color.white);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void E1_CarsInARoomKeepTheirOwnCustomPaint()
+	{
+		Room();
+		Paint("Custom", PaintType.basic).customColour = new colour { r = 0.1f, g = 0.5f, b = 0.9f };
+		PhotonHost.AddPrefab(World.Vehicle("PhotonCar"));
+		PhotonController.Instance.SpawnCar(World.Object("Spawn").transform);
+		PhotonPlayer rival = PhotonHost.AddPlayer("Rival");
+		rival.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "pattern", "Custom" }, { "colour", new Vector3(0.9f, 0.1f, 0.1f) }, { "paintType", 0 } });
+		GameObject theirs = Vehicle("PhotonCar");
+		PhotonHost.SetOwner(theirs.GetPhotonView(), rival);
+		Host.Frame();
+
+		Assert.Equal(new Color(0.1f, 0.5f, 0.9f), Part(ControlScript.Instance.newVehicle, "Renderer").color);
+		Assert.Equal(new Color(0.9f, 0.1f, 0.1f), Part(theirs, "Renderer").color);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -254,7 +276,7 @@ public class ShopAndPaintTests : GameTest, IDisposable
 
 		ColourManager.Instance.ApplyColour(car, true);
 
-		Assert.Same(own, Part(car, "Renderer"));
+		Assert.Same(own, car.transform.Find("Renderer").GetComponent<Renderer>().sharedMaterial);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -388,8 +410,6 @@ public class ShopAndPaintTests : GameTest, IDisposable
 		World.Game();
 		LobbyControler lobby = Menu<LobbyControler>("Lobby");
 		UIVehicleMainScreen preview = Menu<UIVehicleMainScreen>("MainIcon", false);
-		World.Get<MeshRenderer[]>(preview, "ColourChange")[0].material = new Material(Shader.Find("Diffuse"));
-		World.Set(preview, "rot", World.Add<TweenRotation>(preview.gameObject));
 		Host.Prefab(preview.gameObject).SetActive(true);
 		World.Set(lobby, "MainIcon", preview);
 		Menu<MoreGamersListener>("MoreGamers");

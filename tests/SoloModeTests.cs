@@ -145,12 +145,12 @@ public class SoloModeTests : GameTest
 			Host.Frames(30);
 		}
 		Assert.Equal(25 + 50 + 75 + 100 + 150 + 150, mode.bumperScore);
-		Assert.Same(bumper.hitMaterial[3], bumper.renderer.material);
+		Assert.Same(bumper.hitMaterial[3], bumper.renderer.sharedMaterial);
 
 		GameObject.Find("Resetter").SendMessage("OnTriggerEnter", car.collider);
 		Assert.Equal("Tries left: 2", Hud("ModeTimerLabel"));
 		Assert.Equal("Score: 550", Hud("PlayerNumberLable"));
-		Assert.Same(bumper.defaultMaterial, bumper.renderer.material);
+		Assert.Same(bumper.defaultMaterial, bumper.renderer.sharedMaterial);
 		Assert.Contains(Host.Played, c => c.name == "PinballPing");
 		Assert.Empty(Host.Exceptions);
 	}

@@ -26,6 +26,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
 		public Shader shader;
+		internal Renderer owner;
 
 		public Material(Shader shader) { this.shader = shader; name = ""; }
 
@@ -58,15 +59,27 @@ namespace UnityEngine
 		Material[] m_Materials = new Material[1];
 		public bool enabled = true;
 
-		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { material = value; } }
-		public Material material
+		public Material sharedMaterial
 		{
-			get { return sharedMaterial; }
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
 		}
 
-		/// <summary>A copy of the array: changing an element changes nothing until the array is assigned back.</summary>
-		public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
+		/// <summary>This renderer's own material: the first read copies a material it does not own yet.</summary>
+		public Material material { get { return Own(0); } set { sharedMaterial = value; } }
+
+		/// <summary>A copy of the array of its own materials: changing an element changes nothing until the array is assigned back.</summary>
+		public Material[] materials
+		{
+			get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); }
+		}
+
+		Material Own(int i)
+		{
+			if (i < m_Materials.Length && m_Materials[i] != null && m_Materials[i].owner != this) m_Materials[i] = new Material(m_Materials[i]) { owner = this };
+			return i < m_Materials.Length ? m_Materials[i] : null;
+		}
 
 		public Bounds bounds
 		{
