@@ -24,6 +24,7 @@ public class NotificationHandler : MonoBehaviour{
             ShowOnNextLoad = false;
         }
 
+        OneSignal.Init("YOUR_ONESIGNAL_APP_ID", "YOUR_GOOGLE_PROJECT_NUMBER", HandleNotification);
         OneSignal.GetIdsAvailable(IdsAvailable);
     }
 

@@ -504,16 +504,18 @@ public class ShopAndPaintTests : GameTest, IDisposable
 	public void E5_APushNotePaysItsBonusCreditsAndShowsAndTheBonusNoticeIsPostedWhenEnabled()
 	{
 		World.Game();
+		Host.AddLevel(1, "Menu", () => { });
+		Application.LoadLevel(1);
 		Host.Frame();
 		NotificationHandler notes = NotificationHandler.Instance;
 
-		notes.HandleNotification("Free credits!", new Dictionary<string, object> { { "bonusCredits", 50 } }, false);
-		Assert.Equal(50, SaveGameHandler.instance.data.money);
-		Assert.Equal("50 bonus credits", Text(MainUIControler.Instance, "NoteTitle"));
+		OneSignalHost.Receive("Free credits!", new Dictionary<string, object> { { "bonusCredits", 30 } }, true);
+		Assert.Equal(30, SaveGameHandler.instance.data.money);
+		Assert.Equal("30 bonus credits", Text(MainUIControler.Instance, "NoteTitle"));
 		Assert.Equal("Free credits!", Text(MainUIControler.Instance, "NoteBody"));
-		notes.HandleNotification("New map", new Dictionary<string, object>(), false);
+		OneSignalHost.Receive("New map", new Dictionary<string, object>(), false);
 		Assert.Equal("New map", Text(MainUIControler.Instance, "NoteBody"));
-		Assert.Equal(50, SaveGameHandler.instance.data.money);
+		Assert.Equal(30, SaveGameHandler.instance.data.money);
 
 		notes.SendBounusNotice();
 		Assert.Empty(OneSignalHost.Posted);
@@ -534,7 +536,7 @@ public class ShopAndPaintTests : GameTest, IDisposable
 		Application.LoadLevel(2);
 		Host.Frame();
 
-		NotificationHandler.Instance.HandleNotification("Welcome back", new Dictionary<string, object> { { "bonusCredits", 20 } }, true);
+		OneSignalHost.Receive("Welcome back", new Dictionary<string, object> { { "bonusCredits", 20 } }, true);
 		Assert.NotEqual("Welcome back", Note);
 		Application.LoadLevel(1);
 		Host.Frames(5);
@@ -544,7 +546,7 @@ public class ShopAndPaintTests : GameTest, IDisposable
 		Assert.Equal("Welcome back", Note);
 		Assert.Equal(20, SaveGameHandler.instance.data.money);
 		Assert.False(NotificationHandler.ShowOnNextLoad);
-		NotificationHandler.Instance.HandleNotification("Again", new Dictionary<string, object> { { "bonusCredits", 5 } }, true);
+		OneSignalHost.Receive("Again", new Dictionary<string, object> { { "bonusCredits", 5 } }, true);
 		Assert.Equal(25, SaveGameHandler.instance.data.money);
 		Assert.Empty(Host.Exceptions);
 	}
