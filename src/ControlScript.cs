@@ -71,7 +71,8 @@ public class ControlScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fires the vehicle's shot. The bullet flies along its own -Z, so it is turned to face back.
+	/// Fires the vehicle's shot. The bullet flies along its own -Z, so it is turned to face back. In
+	/// a multiplayer game the shot is a network object of the shooter, spawned by the prefab's name.
 	/// </summary>
 	public void Fire()
 	{
@@ -80,6 +81,14 @@ public class ControlScript : MonoBehaviour
 			return;
 		}
 		Transform from = newVehicle.transform;
-		Instantiate(bullet, from.position, from.rotation * Quaternion.Euler(0, 180, 0));
+		Quaternion back = from.rotation * Quaternion.Euler(0, 180, 0);
+		if (multiPlayer)
+		{
+			PhotonNetwork.Instantiate(bullet.name, from.position, back, 0);
+		}
+		else
+		{
+			Instantiate(bullet, from.position, back);
+		}
 	}
 }

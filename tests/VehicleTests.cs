@@ -331,21 +331,26 @@ public class VehicleTests : GameTest
 	[Theory]
 	[InlineData(typeof(Projectile))]
 	[InlineData(typeof(ProjectileScript))]
-	public void C5_RocketHitsAnotherClientsCarOnlyAndIsDestroyedEverywhere(Type type)
+	public void C5_ARocketFiredInARoomIsTheShootersHitsAnotherClientsCarOnceAndIsGoneEverywhere(Type type)
 	{
 		World.Game();
+		ControlScript.Instance.startMultiPlayer();
 		PhotonNetwork.ConnectUsingSettings("1");
 		Host.Frames(5);
-		PhotonNetwork.CreateRoom("Match", new RoomOptions { maxPlayers = 4 }, TypedLobby.Default);
+		PhotonHost.AddRoom("Match", 4, 1, new ExitGames.Client.Photon.Hashtable());
+		PhotonNetwork.JoinRoom("Match");
 		Host.Frames(5);
-		PhotonPlayer rival = PhotonHost.AddPlayer("Rival");
-		VehicleParent own = Spawn();
+		PhotonPlayer rival = PhotonNetwork.otherPlayers[0];
+		rival.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "pattern", "Red" }, { "paintType", 0 } });
 		VehicleParent other = Spawn();
 		PhotonHost.SetOwner(other.GetComponent<PhotonView>(), rival);
+		PhotonHost.AddPrefab(World.Vehicle("PhotonCar"));
+		PhotonController.Instance.SpawnCar(World.Object("Spawn").transform);
+		GameObject own = ControlScript.Instance.newVehicle;
 
-		GameObject rocket = World.Object("Rocket");
-		World.Add<PhotonView>(rocket);
-		Component script = rocket.AddComponent(type);
+		GameObject prefab = World.Object("Rocket");
+		World.Add<PhotonView>(prefab);
+		Component script = prefab.AddComponent(type);
 		RocketData data = ControlScript.Instance.carData.GetCarFromName("Car").GetRocketData;
 		AudioClip boom = AudioClip.Create("Boom", 100, 1, 100, false);
 		World.Set(script, "rocketData", data);
@@ -353,7 +358,13 @@ public class VehicleTests : GameTest
 		GameObject explosion = Host.Prefab(World.Object("Explosion"));
 		explosion.SetActive(true);
 		World.Set(script, "ExlposionEffect", explosion.transform);
-		rocket.SetActive(true);
+		prefab.SetActive(true);
+		PhotonHost.AddPrefab(prefab);
+		ControlScript.Instance.bullet = prefab;
+		UnityEngine.Object.FindObjectOfType<GameUIControlScript>().ClickedFire();
+		GameObject rocket = GameObject.Find("Rocket(Clone)");
+		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.Same(PhotonNetwork.player, rocket.GetPhotonView().owner);
 		if (type == typeof(Projectile))
 		{
 			Host.Frames(120);
@@ -375,6 +386,7 @@ public class VehicleTests : GameTest
 		Assert.Equal(new[] { "DestroyProjectile", "DestroyObject" }, PhotonHost.SentRpcs.Where(r => r.target == PhotonTargets.AllBuffered).Select(r => r.method));
 		Host.Frame();
 		Assert.False(rocket);
+		Assert.Equal(70, other.GetComponentInChildren<Health>().health);
 		Assert.Empty(Host.Exceptions);
 	}
 }
