@@ -96,6 +96,16 @@ public class BaseMode : Photon.MonoBehaviour
 			ModeActive = true;
 			Timer = RoundTime;
 			hud.StartMultiModeUI();
+			PunStarMode stars = FindObjectOfType<PunStarMode>();
+			if (ThisMode == ModeType.StarMode && stars && PhotonNetwork.isMasterClient)
+			{
+				// The master client shows the round's stars on every client, each at a spot of its own.
+				int first = UnityEngine.Random.Range(0, stars.coinPositions.Length);
+				for (int i = 0; i < stars.coins.Length; i++)
+				{
+					stars.GetComponent<PhotonView>().RPC("SpawnCoin", PhotonTargets.All, i, (first + i) % stars.coinPositions.Length);
+				}
+			}
 			return;
 		}
 		if (ModeActive && Timer <= 0f)

@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Star mode synced by Photon RPCs. Collection counts are kept in Update, and sounds and effects
-/// are played in LateUpdate.
+/// Star mode synced by Photon RPCs. The local player's collections are counted and published as
+/// its score in CollectCoin, all collections in Update, and sounds and effects are played in
+/// LateUpdate.
 /// </summary>
 public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 
@@ -43,7 +44,6 @@ public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 		{
 			//new coin was collected
 			prevCoinNumber = coinNumber;
-			myCoinsCollected++;
 			totalCoins++;
 			gotSecondCoin = false;
 		} else if (totalCoins == 3)
@@ -104,13 +104,14 @@ public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 				// Only the collecting client hides its current coin and starts the delayed
 				// respawn.
 				currentCoin[0].SetActive(false);
+				myCoinsCollected++;
+				PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "score", myCoinsCollected } });
 
 				StartCoroutine(WaitForNextCoin());
 			}
 		}
 
-		// The sound waits for LateUpdate so that Update has already counted the coin and the right
-		// clip is chosen.
+		// The sound waits for LateUpdate, where the right clip is chosen from the count.
 		playSound = true;
 	}
 

@@ -296,14 +296,21 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Fact]
-	public void D3_StarCoinsAreShownCollectedRecolouredCountedAndSounded()
+	public void D3_AHostedStarsRoundShowsTheStarsAndEachPlayersOwnStarsAreItsScore()
 	{
-		JoinStars(1);
+		Scene();
+		Host.Frames(3);
+		lobby.OpenCoin(lobby.transform);
+		lobby.QuickPlay();
+		Host.Frames(3);
+		PhotonPlayer bob = PhotonHost.AddPlayer("Bob");
+		PhotonHost.AddPlayer("Ann");
 		GameObject go = World.Object("StarMode");
 		PhotonView view = World.Add<PhotonView>(go);
 		PunStarMode mode = World.Add<PunStarMode>(go);
-		mode.coins = Enumerable.Range(0, 3).Select(i => World.Object("Star" + i, go.transform)).ToArray();
-		mode.coinPositions = Enumerable.Range(0, 3).Select(i => Point("At" + i, go, new Vector3(i * 5, 2, 30)).transform).ToArray();
+		mode.coins = Enumerable.Range(0, 3).Select(i => World.Add<PunStarCoin>(World.Object("Star" + i, go.transform)).gameObject).ToArray();
+		Array.ForEach(mode.coins, c => c.SetActive(false));
+		mode.coinPositions = Enumerable.Range(0, 4).Select(i => Point("At" + i, go, new Vector3(i * 5, 2, 30)).transform).ToArray();
 		MeshRenderer current = World.Add<MeshRenderer>(World.Object("Current", go.transform));
 		current.material = new Material(Shader.Find("Diffuse"));
 		mode.currentCoin = new[] { current.gameObject };
@@ -313,29 +320,46 @@ public class MultiplayerTests : GameTest
 		mode.coinEffect = Host.Prefab(World.Object("Sparkle"));
 		mode.coinEffect.SetActive(true);
 		go.SetActive(true);
+		GameObject mine = ControlScript.Instance.newVehicle;
+		Collider front = mine.transform.Find("Body/frontcol").GetComponent<Collider>();
 
-		PhotonHost.ReceiveRpc(view, "SpawnCoin", 0, 2);
-		Host.Frame();
+		Host.Frames(20, 0.5f);
+		Assert.All(mode.coins, c => Assert.False(c.activeSelf));
+		Host.Frames(3, 0.5f);
+		Assert.All(mode.coins, c => Assert.True(c.activeSelf));
+		Assert.Equal(3, mode.coins.Select(c => c.transform.position).Distinct().Count());
+		Assert.All(mode.coins, c => Assert.Contains(c.transform.position, mode.coinPositions.Select(p => p.position)));
+		Assert.Equal(mine.transform.position, GameObject.Find("Sparkle(Clone)").transform.position);
+
+		GameObject theirs = (GameObject)UnityEngine.Object.Instantiate(car);
+		mode.coins[0].SendMessage("OnTriggerEnter", theirs.transform.Find("Body/frontcol").GetComponent<Collider>());
+		mode.coins[0].SendMessage("OnTriggerEnter", mine.collider);
 		Assert.True(mode.coins[0].activeSelf);
-		Assert.Equal(new Vector3(10, 2, 30), mode.coins[0].transform.position);
-		Assert.Equal(ControlScript.Instance.newVehicle.transform.position, GameObject.Find("Sparkle(Clone)").transform.position);
-
-		int me = PhotonNetwork.player.ID;
-		PhotonHost.ReceiveRpc(view, "CollectCoin", 0, me);
+		mode.coins[0].SendMessage("OnTriggerEnter", front);
 		Assert.False(mode.coins[0].activeSelf);
 		Assert.False(current.gameObject.activeSelf);
 		Assert.Equal(Color.yellow, current.material.color);
-		Host.Frame();
-		Assert.Equal(1, mode.myCoinsCollected);
 		Host.Frames(10, 0.5f);
 		Assert.True(current.gameObject.activeSelf);
-		for (int coin = 1; coin < 3; coin++)
-		{
-			PhotonHost.ReceiveRpc(view, "CollectCoin", coin, me);
-			Host.Frame();
-		}
-		Assert.Equal(3, mode.myCoinsCollected);
-		Assert.Equal(new[] { "Coin1", "Coin1", "Coin2" }, Host.Played.Select(c => c.name).Where(n => n.StartsWith("Coin")));
+		PhotonHost.ReceiveRpc(view, "CollectCoin", 2, bob.ID);
+		bob.SetCustomProperties(new Hashtable { { "score", 1 } });
+		Host.Frame(0.5f);
+		mode.coins[1].SendMessage("OnTriggerEnter", front);
+		Host.Frame(0.5f);
+		Assert.Equal(new[] { 0, 1 }, PhotonHost.SentRpcs.Where(r => r.method == "CollectCoin").Select(r => (int)r.args[0]));
+		Assert.Equal(2, mode.myCoinsCollected);
+		Assert.Equal("Stars: 2", Text(Hud, "ScoreLabel"));
+		Hud.OpenScoreMenu();
+		Assert.Equal("2\n1\n0", Text(Hud, "ScoreMenuSocreLable"));
+		Assert.StartsWith(PhotonNetwork.playerName + "\nBob", Text(Hud, "ScoreMenuPLayersLable"));
+
+		PhotonHost.ReceiveRpc(view, "SpawnCoin", 0, 3);
+		mode.coins[0].SendMessage("OnTriggerEnter", front);
+		Host.Frame();
+		Assert.Equal(new[] { "Coin1", "Coin1", "Coin1", "Coin2" }, Host.Played.Select(c => c.name).Where(n => n.StartsWith("Coin")));
+		Host.Frames(60, 0.5f);
+		Assert.Equal(1, SaveGameHandler.instance.GetScore("CoinWins"));
+		Assert.Equal(3, SaveGameHandler.instance.GetScore("CoinBest"));
 		Assert.Empty(Host.Exceptions);
 	}
 
