@@ -112,7 +112,7 @@ public class MainUIControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The results screen; the leaderboard button shows only when the score went up.
+	/// The results screen; the leaderboard button shows only when the score was uploaded.
 	/// </summary>
 	public void FinishSoloMode(SoloGameMode mode, string modeName, string resultText, bool uploaded)
 	{

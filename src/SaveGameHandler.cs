@@ -228,11 +228,6 @@ public class SaveGameHandler : MonoBehaviour, OnStateLoadedListener
 		CloseNote();
 	}
 
-	public byte[] OnStateConflict(int slot, byte[] localData, byte[] serverData)
-	{
-		return serverData;
-	}
-
 	public void OnStateSaved(bool success, int slot)
 	{
 		CloseNote();

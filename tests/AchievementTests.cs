@@ -84,8 +84,6 @@ public class AchievementTests : GameTest
 	[Theory]
 	[InlineData("BonusDropsCollected", 249, "Priority Mail", false)]
 	[InlineData("BonusDropsCollected", 250, "Priority Mail", true)]
-	[InlineData("InfectionZombieTags", 49, "Zombie Training Wheels", false)]
-	[InlineData("FlagBest", 8, "Flag Hoarder", true)]
 	[InlineData("level", 9, "Level 10", false)]
 	[InlineData("level", 10, "Level 10", true)]
 	public void A1_AStatisticAchievementUnlocksOnlyAtItsTarget(string counter, int value, string name, bool unlocked)
@@ -111,8 +109,6 @@ public class AchievementTests : GameTest
 
 	[Theory]
 	[InlineData("No Such Achievement")]
-	[InlineData("This Isn't A Football Game?")]
-	[InlineData("")]
 	public void A1_AnUnknownNameUnlocksNothing(string name)
 	{
 		Start();

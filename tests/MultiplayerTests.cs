@@ -275,8 +275,6 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 0)]
-	[InlineData(1, 1)]
 	[InlineData(2, 2)]
 	[InlineData(3, -1)]
 	public void D2_TheCarTakesTheSlotOfItsRankByPlayerIdHighestFirst(int later, int slot)

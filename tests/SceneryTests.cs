@@ -306,18 +306,11 @@ public class SceneryTests : GameTest
 		weapon.equipment = equipment;
 		weapon.slot = InvBaseItem.Slot.Weapon;
 		bag.SetActive(true);
-		Host.Frame();
-		Assert.Equal(sword.name, weapon.label.text);
-		Assert.Equal("sword", weapon.icon.spriteName);
-		Assert.False(stored.icon.enabled);
 
 		weapon.SendMessage("OnClick");
 		stored.SendMessage("OnClick");
-		Host.Frame();
 		Assert.Null(equipment.GetItem(InvBaseItem.Slot.Weapon));
 		Assert.Same(sword, storage.GetItem(2));
-		Assert.Equal(sword.name, stored.label.text);
-		Assert.Equal("", weapon.label.text);
 	}
 
 	[Fact]

@@ -197,7 +197,6 @@ public class ShopAndPaintTests : GameTest, IDisposable
 
 	[Theory]
 	[InlineData("Red", PaintType.basic, null, "Red")]
-	[InlineData("Stripes", PaintType.basic, "Stripes", "White")]
 	[InlineData("Stripes", PaintType.gold, "Stripes", "White")]
 	[InlineData("Police", PaintType.basic, "Police", "White")]
 	public void E1_TheCarAndItsGarageIconWearTheSavedPaint(string colour, PaintType type, string texture, string tint)

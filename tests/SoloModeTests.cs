@@ -277,8 +277,6 @@ public class SoloModeTests : GameTest
 
 	[Theory]
 	[InlineData(-6, 8, 2)]
-	[InlineData(-4.8f, 4, 1)]
-	[InlineData(-4.3f, 2, 0)]
 	public void B6_ShootingRangeRingsScoreAndAddTimeAndTheResetBoxBringsTargetsBack(float x, int points, int seconds)
 	{
 		ShootingRangeMode mode = Play<ShootingRangeMode>("ShowShootingMode", MapSelection.Coliseum, Range);

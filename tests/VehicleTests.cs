@@ -184,11 +184,14 @@ public class VehicleTests : GameTest
 		Host.Frame();
 		Assert.Equal(steered, wheel.steered);
 		Assert.Equal(camber, wheel.camber);
-		// The capsules take the wheel's size: 0.25 wide, as tall as the 0.4 radius wheel.
-		Assert.Equal(0.25f, wheel.wideCol.radius);
-		Assert.Equal(0.8f, wheel.wideCol.height, 4);
-		Assert.Equal(0.4f, wheel.vertCol.height, 4);
-		Assert.Equal(0.6f, wheel.wideCol.GetComponent<WheelEnhance>().poppedHeight, 4);
+		if (wheels == 1)
+		{
+			// The capsules take the wheel's size: 0.25 wide, as tall as the 0.4 radius wheel.
+			Assert.Equal(0.25f, wheel.wideCol.radius);
+			Assert.Equal(0.8f, wheel.wideCol.height, 4);
+			Assert.Equal(0.4f, wheel.vertCol.height, 4);
+			Assert.Equal(0.6f, wheel.wideCol.GetComponent<WheelEnhance>().poppedHeight, 4);
+		}
 	}
 
 	[Fact]

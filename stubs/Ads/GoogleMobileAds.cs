@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads type the game's API declarations (src/GoogleMobileAds) name.
 namespace GoogleMobileAds.Api
 {
-	public enum PurchaseResolutionType { Canceled, Failure, Success }
+	public enum PurchaseResolutionType { }
 }

@@ -11,7 +11,6 @@ namespace GooglePlayGames.BasicApi
 	public interface OnStateLoadedListener
 	{
 		void OnStateLoaded(bool success, int slot, byte[] data);
-		byte[] OnStateConflict(int slot, byte[] localData, byte[] serverData);
 		void OnStateSaved(bool success, int slot);
 	}
 }
@@ -65,8 +64,6 @@ namespace GooglePlayGames
 			if (user.authenticated) PlayGamesHost.Achievements[achievementID] = progress;
 			callback?.Invoke(user.authenticated);
 		}
-
-		public void ShowLeaderboardUI() { ShowLeaderboardUI(null); }
 
 		public void ShowLeaderboardUI(string leaderboardId)
 		{

@@ -2,7 +2,7 @@
 // the other buttons are not mapped and never read as pressed.
 using UnityEngine;
 
-public enum XboxButton { A, B, X, Y, Start, Back, LeftBumper, RightBumper }
+public enum XboxButton { A, B, X, Y }
 
 public static class XCI
 {

@@ -11,7 +11,7 @@ using UnityEngine;
 
 public enum PeerState { PeerCreated, Connecting, ConnectingToMasterserver, ConnectedToMaster, JoiningLobby, JoinedLobby, Joining, Joined, Leaving, Disconnecting, Disconnected }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered }
 
 public enum DisconnectCause { ExceptionOnConnect, TimeoutDisconnect }
 

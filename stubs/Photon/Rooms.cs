@@ -46,8 +46,6 @@ public class RoomInfo
 public class Room : RoomInfo
 {
 	internal Room(string name, byte maxPlayers, Hashtable properties) : base(name, maxPlayers, properties) { }
-
-	public void SetCustomProperties(Hashtable propertiesToSet) { customProperties.Merge(propertiesToSet); }
 }
 
 /// <summary>Every room here is listed with all its properties: customRoomPropertiesForLobby is kept, not applied.</summary>

@@ -8,9 +8,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WP8Player = 20 }
+	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WP8Player = 20 }
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, X = 120, Z = 122, JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333 }
+	public enum KeyCode { Space = 32, Z = 122, JoystickButton0 = 330, JoystickButton2 = 332 }
 
 	public static class Application
 	{

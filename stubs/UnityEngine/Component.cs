@@ -19,10 +19,8 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(System.Type type) { return m_GameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -79,8 +77,6 @@ namespace UnityEngine
 			m_Invokes.Add(new Host.Invocation { method = methodName, due = Host.time + time, repeat = repeatRate });
 		}
 
-		public void CancelInvoke() { m_Invokes.Clear(); }
-
 		public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.method == methodName); }
 
 
@@ -97,12 +93,6 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)Host.Call(this, methodName));
-		}
-
 
 
 		public void StopAllCoroutines() { m_Coroutines.ForEach(c => c.done = true); }

@@ -68,8 +68,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static void SetAxis(string name, float value) { axes[name] = value; }
-
 		/// <summary>Holds a button or key down from the next frame on; GetButtonDown answers true for that frame.</summary>
 		public static void Press(string name) { if (held.Add(name)) down.Add(name); }
 		public static void Press(KeyCode key) { Press(key.ToString()); }

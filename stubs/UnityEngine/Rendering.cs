@@ -188,7 +188,6 @@ namespace UnityEngine
 		}
 
 		public void Play() { startedAt = Host.time; }
-		public void Stop() { startedAt = -1; }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { Host.Played.Add(clip); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { Host.Played.Add(clip); }
 	}

@@ -17,7 +17,6 @@ namespace UnityEngine.SocialPlatforms
 		ILocalUser localUser { get; }
 		void ReportScore(long score, string board, Action<bool> callback);
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
-		void ShowLeaderboardUI();
 	}
 }
 
@@ -40,7 +39,6 @@ namespace UnityEngine
 			public ILocalUser localUser { get; } = new SignedOut();
 			public void ReportScore(long score, string board, Action<bool> callback) { callback?.Invoke(false); }
 			public void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback?.Invoke(false); }
-			public void ShowLeaderboardUI() { }
 		}
 
 		static ISocialPlatform active;
@@ -49,6 +47,5 @@ namespace UnityEngine
 		public static ILocalUser localUser { get { return Active.localUser; } }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
-		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
 	}
 }

@@ -110,10 +110,6 @@ namespace UnityEngine
 			rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
 		}
 
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-
-		public void LookAt(Transform target) { LookAt(target.position); }
-
 		public Transform Find(string name)
 		{
 			Transform t = this;
