@@ -282,7 +282,7 @@ public class SceneryTests : GameTest
 	}
 
 	[Fact]
-	public void F5_HeroIsEquippedAndSlotsShowAndSwapItems()
+	public void F5_HeroIsEquippedAndSlotsSwapItems()
 	{
 		InvEquipment equipment = Hero(0);
 		Assert.EndsWith(" Sword", equipment.GetItem(InvBaseItem.Slot.Weapon).name);

@@ -1,5 +1,4 @@
-// Stand-in for XboxCtrlrInput over the engine's input: A, B, X and Y are joystick buttons 0 to 3;
-// the other buttons are not mapped and never read as pressed.
+// Stand-in for XboxCtrlrInput over the engine's input: A, B, X and Y are joystick buttons 0 to 3.
 using UnityEngine;
 
 public enum XboxButton { A, B, X, Y }

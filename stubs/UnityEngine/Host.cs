@@ -225,7 +225,7 @@ namespace UnityEngine
 			return methods[(type, name + withArgument)] = found;
 		}
 
-		/// <summary>Calls a method by name as Invoke and StartCoroutine(string) do, and gives back what it returned.</summary>
+		/// <summary>Calls a method by name, as Invoke and messages do, and gives back what it returned.</summary>
 		internal static object Call(Behaviour b, string name, object arg = null)
 		{
 			MethodInfo m = Find(b.GetType(), name, arg != null);

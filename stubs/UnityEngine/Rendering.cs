@@ -194,7 +194,7 @@ namespace UnityEngine
 		public bool loop;
 		double startedAt = -1;
 
-		/// <summary>Playing from Play until Stop, or until the clip's length has gone by.</summary>
+		/// <summary>Playing from Play until the clip's length has gone by, or for ever when it loops.</summary>
 		public bool isPlaying
 		{
 			get { return startedAt >= 0 && (loop || clip == null || Host.time - startedAt < clip.length); }
