@@ -241,6 +241,12 @@ public class VehicleTests : GameTest
 		Host.Press(ControlScript.changeCamModeButtonStatic);
 		Host.Frame();
 		Assert.True(cam.mode);
+		Host.SetAxis(ControlScript.camAxisXStatic, 1);
+		Host.Frames(150);
+		Vector3 side = vehicle.transform.InverseTransformPoint(camera.transform.position);
+		Assert.True(side.x < -4 && side.z > 0);
+		Host.SetAxis(ControlScript.camAxisXStatic, 0);
+		Host.Frames(150);
 		Host.Press(ControlScript.changeCamPosButtonStatic);
 		Host.Frames(2);
 		Assert.Equal(1, cam.pos);

@@ -74,6 +74,9 @@ namespace UnityEngine
 		public static void Release(string name) { held.Remove(name); down.Remove(name); }
 		public static void Release(KeyCode key) { Release(key.ToString()); }
 
+		/// <summary>Holds an input axis, such as a stick, at a value until it is set again.</summary>
+		public static void SetAxis(string name, float value) { axes[name] = value; }
+
 		/// <summary>Destroys every object and clears time, input, levels and records: a fresh engine.</summary>
 		public static void Reset()
 		{
