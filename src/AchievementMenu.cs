@@ -163,6 +163,9 @@ public class AchievementMenu : MonoBehaviour {
 		{
 			for(int i = 0; i < Achievements.Count; i++)
 			{
+				// Taken off the grid first: the destroy waits for the frame's end, and the grid is
+				// laid out again before that.
+				Achievements[i].transform.parent = null;
 				Destroy(Achievements[i].gameObject);
 			}
 			// The list is replaced rather than cleared, so the destroyed icons never stay in

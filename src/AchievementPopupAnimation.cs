@@ -90,16 +90,19 @@ public class AchievementPopupAnimation : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Restarts the phase sequence on the first entry the dictionary enumerates; an empty queue
-    /// schedules ClearUp after half a second.
+    /// Restarts the phase sequence on the first entry the dictionary enumerates, unless playnow is
+    /// false: that notice waits for the one playing. An empty queue waits and schedules ClearUp
+    /// after half a second.
     /// </summary>
     public void playNext(bool playnow = true)
     {
 		if(AchievementQueue.Count == 0)
 		{
+			CurrentPhase = Phase.Wait;
 			Invoke("ClearUp", 0.5f);
 			return;
 		}
+        if (!playnow) return;
         CurrentPhase = Phase.Trophy;
 
         foreach(KeyValuePair<string, Achievement> entry in AchievementQueue)

@@ -65,7 +65,7 @@ public class AchievementPopupManager : MonoBehaviour
 		{
 			if(CurrentAchievement.Value.Name == null)
 			{
-				AchievementQueue.Remove(CurrentAchievement.Value.Name);
+				AchievementQueue.Remove(CurrentAchievement.Key);
 				return;
 			}
 		

@@ -78,7 +78,8 @@ public class AchievementSetup : MonoBehaviour
 			"Won a game on Airport",
 			"Collect a Cargo Drop on Airport",
 			"Jump into the sea using the runway ramp on Airport",
-			"???"
+			"???",
+			"Won a game on Race Track"
 		};
 	}
 }

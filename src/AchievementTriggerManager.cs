@@ -679,7 +679,7 @@ public class AchievementTriggerManager : MonoBehaviour
 		{
 			bool AddPlayerID = true;
 			
-			for(int u = 0; u <= UniquePlayersHit; u++)
+			for(int u = 0; u < UniquePlayersHit; u++)
 			{
 				if(UniquePlayersHitID[u] == playerID)
 				{

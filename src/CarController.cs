@@ -13,6 +13,7 @@ public class CarController : MonoBehaviour {
 	public RocketData boostData;
 
 	float wheelSpeed;
+	bool boostPressed;
 	[HideInInspector]
 	public int roof;
 	int currentSpeed;
@@ -25,6 +26,11 @@ public class CarController : MonoBehaviour {
 		{
 			WheelColliders[i].motorTorque = 0;
 		}
+	}
+
+	// A press is caught once per frame here and spent by the next physics step.
+	void Update () {
+		if (XCI.GetButtonDown(XboxButton.X)) boostPressed = true;
 	}
 
 	//provides the physical force of the car
@@ -61,10 +67,11 @@ public class CarController : MonoBehaviour {
 			}
 
 			// The boost fires once per press of X, and only while wheelSpeed is not negative.
-			if (XCI.GetButtonDown(XboxButton.X)) {
+			if (boostPressed) {
+				boostPressed = false;
 				if (wheelSpeed >= 0) {
 					//find the stunt mode script
-					ModeType3 tempModeType = boostView.transform.GetComponent<ModeType3>();
+					ModeType3 tempModeType = boostView ? boostView.transform.GetComponent<ModeType3>() : null;
 					//check that this is the local car and the game has started
 					if (GetComponent<PhotonView> ().isMine && boostView != null && tempModeType.gameHasStarted == true) {
 						Rigidbody _rigidBody = carRigidBody;

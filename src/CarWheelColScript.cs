@@ -45,8 +45,8 @@ public class CarWheelColScript : MonoBehaviour
 
 	private void Start ()
 	{
-		wideEnhance = wideCol.GetComponent<WheelEnhance>();
-		vertEnhance = vertCol.GetComponent<WheelEnhance>();
+		wideEnhance = wideCol ? wideCol.GetComponent<WheelEnhance>() : null;
+		vertEnhance = vertCol ? vertCol.GetComponent<WheelEnhance>() : null;
 
 		wheelCol = GetComponent<WheelCollider>();
 		

@@ -12,7 +12,7 @@ public class HornScript : Photon.MonoBehaviour {
 	void Start () {
        
         temp = GetComponent<VehicleParent>();
-		if (temp == null) Destroy(this);       
+		if (temp == null) { enabled = false; Destroy(this); }
 
 	}
 
@@ -48,6 +48,7 @@ public class HornScript : Photon.MonoBehaviour {
 	}
 
 	public void HornOff(){
+		CancelInvoke("HornSafety");
 		if (HornSound.enabled == true){
             if (GetComponent<PhotonView>() != null)
             { 

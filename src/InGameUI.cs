@@ -354,7 +354,7 @@ public class InGameUI : MonoBehaviour
                 time = 0f;
 
             // because of the way the powerups is ordered we can't say that its in the count down based on mode
-            if (CountDownLable.text != "go")
+            if (CountDownLable.text != "Go")
             {
                 CountDownLable.text = time.ToString("0");
             }

@@ -249,8 +249,8 @@ public class LobbyControler : MonoBehaviour
 	{
 		if(CheckConection() == true)
 		{
-			// AllRooms is set only by OpenAll and never reset here, so both event methods route to
-			// the all-rooms path once it is true.
+			// AllRooms is set by OpenAll and cleared when a mode is opened; while it is true both
+			// event methods route to the all-rooms path.
 			if(AllRooms == false) 
 			{
 				RefreshGameListEvent();
@@ -610,6 +610,7 @@ public class LobbyControler : MonoBehaviour
         // Player counts are recalculated each time a mode is opened.
         StartCoroutine(this.CalculatePlayers());
             
+		AllRooms = false;
 		RandomMatchmaker.Instance.ChangeServerMode(mode);
 		View.ResetPosition();
     }
@@ -736,8 +737,7 @@ public class LobbyControler : MonoBehaviour
 		}
 		else
 		{
-			// This sends the same analytics name as the race battle mode.
-			MainUIControler.Instance.SendAnaliticsScreenHit("RaceBattleMode Mode");
+			MainUIControler.Instance.SendAnaliticsScreenHit("Stunt Mode");
 			this.OpenMode(ModeType.StuntMode);
 			SelectIcon.transform.position = icon.position;
 		}

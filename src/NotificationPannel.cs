@@ -14,7 +14,7 @@ public class NotificationPannel : MonoBehaviour
 	{
 		if (popup != null)
 		{
-			popup.QueueNewAchievement(achievement);
+			popup.QueueNewAchievement(achievement, false);
 			return;
 		}
 		popup = Instantiate(PopupPrefab) as AchievementPopupAnimation;

@@ -118,8 +118,8 @@ public class PinballMode : MonoBehaviour, ISinglePlayerGameMode
 			                   {
 				// The text is rebuilt from bumperScore when the upload callback runs.
 				finaltext = "YOU GOT " + bumperScore.ToString() + " POINTS.\nWANT TO TRY AGAIN?";
-				finaltext += "\n\nScore updated";
-				MainUIControler.Instance.FinishSoloMode(SoloGameMode.PinballMode, ModeName, finaltext, true);
+				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
+				MainUIControler.Instance.FinishSoloMode(SoloGameMode.PinballMode, ModeName, finaltext, data);
 			});
 			
 		}

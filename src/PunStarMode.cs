@@ -54,11 +54,12 @@ public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 	}
 
 	/// <summary>
-	/// After five seconds the current coin is shown again. Once totalCoins reaches 3 the coroutine
-	/// ends at once.
+	/// After five seconds the current coin is shown again. It checks totalCoins a frame later, once
+	/// Update has counted the collection that started it, and ends there once the count is 3.
 	/// </summary>
 	public IEnumerator WaitForNextCoin()
 	{
+		yield return null;
 		if(totalCoins != 3)
 		{
 			yield return new WaitForSeconds(5);

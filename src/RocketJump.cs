@@ -14,14 +14,13 @@ public class RocketJump : MonoBehaviour {
 		if(_in || otherCollider.name != "frontcol") {
 			return;
 		}
+		_in = true;
 		StartCoroutine(TriggerJump(otherCollider));
 	}
 
 	public IEnumerator TriggerJump(Collider otherCollider) {
 		yield return new WaitForSeconds(0.2f);
 		
-		// _in is set only after the first 0.2 s wait.
-		_in = true;
 		int VehicleNum = SaveGameHandler.instance.GetEquippedVehicle();
 		RocketData Jump = ControlScript.Instance.carData.GetCarFromID(VehicleNum).GetRocketData;
 		// The impulse hits the rigidbody two parents above the collider; multiplier scales both

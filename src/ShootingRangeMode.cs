@@ -111,8 +111,8 @@ public class ShootingRangeMode : MonoBehaviour, ISinglePlayerGameMode
 			Social.ReportScore( SaveGameHandler.instance.GetScore (LeaderboardId) , LeaderboardId ,(bool data) =>
 			                   {
 				finaltext = "YOU GOT " + _score.ToString() + " POINTS.\nWANT TO TRY AGAIN?";
-				finaltext += "\n\nScore updated";
-				MainUIControler.Instance.FinishSoloMode(SoloGameMode.ShootingRange, ModeName, finaltext, true);
+				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
+				MainUIControler.Instance.FinishSoloMode(SoloGameMode.ShootingRange, ModeName, finaltext, data);
 			});
 			
 		}

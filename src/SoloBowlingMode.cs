@@ -112,8 +112,9 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 
 
 
-			// The round also ends when the car falls 100 units below the lowest track piece.
-			if(spManager.vehicle.transform.position.y < bc.lowestPiece - 100)
+			// The round also ends when the car falls 100 units below the lowest track piece, unless
+			// the clock has just ended it.
+			if(_initialised && spManager.vehicle.transform.position.y < bc.lowestPiece - 100)
 			{
 				ModeFinish();
 			}
@@ -162,7 +163,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 					SoloGameMode.Bowling, 
 					ModeName,
 					finaltext,
-					true
+					data
 					);
 			});
 		}

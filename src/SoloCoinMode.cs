@@ -160,16 +160,16 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 
 		if(Social.Active.localUser.authenticated)
 		{
-			// The finish screen waits for this callback when signed in, and the result flag is not
-			// checked.
+			// The finish screen waits for this callback when signed in, and says whether the upload
+			// worked.
 			Social.ReportScore((long)SaveGameHandler.instance.GetScore(reff), reff,
 			                              delegate(bool data) {
-				finaltext += "\n\nScore updated";
+				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
 				MainUIControler.Instance.FinishSoloMode(
 					SoloGameMode.CoinMode, 
 					ModeName,
 					finaltext,
-					true
+					data
 					);
 			});
 		}
@@ -232,7 +232,10 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 	{
 
 		_intialised = false;
-		// The list is cleared without destroying the coins it held.
+		foreach(SoloCoin sc in _coins)
+		{
+			Destroy(sc.gameObject);
+		}
 		_coins = new List<SoloCoin>();
 		_currentGoldCoins = 0;
 		_currentSilverCoins = 0;

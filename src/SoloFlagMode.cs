@@ -139,11 +139,11 @@ public class SoloFlagMode : MonoBehaviour, ISinglePlayerGameMode
 		if (Social.Active.localUser.authenticated)
 		{
 			// The finish screen waits for the upload callback, which fires whatever the bool
-			// result is.
+			// result is and says it.
 			Social.ReportScore( SaveGameHandler.instance.GetScore (LeaderboardId) , LeaderboardId ,(bool data) =>
 			                   {
-				finaltext += "\n\nScore updated";
-				MainUIControler.Instance.FinishSoloMode(SoloGameMode.FlagMode, ModeName, finaltext, true);
+				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
+				MainUIControler.Instance.FinishSoloMode(SoloGameMode.FlagMode, ModeName, finaltext, data);
 			});
 
 		}
@@ -182,6 +182,7 @@ public class SoloFlagMode : MonoBehaviour, ISinglePlayerGameMode
 	public void ModeQuit()
 	{
 		TargetArrow.Instance.RemoveTarget();
+		Destroy(_flagInstance.gameObject);
 		_initialised = false;
 	}
 }

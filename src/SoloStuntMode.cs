@@ -125,8 +125,8 @@ public class SoloStuntMode : MonoBehaviour, ISinglePlayerGameMode {
 		{
 			Social.ReportScore( SaveGameHandler.instance.GetScore (LeaderboardId) , LeaderboardId ,(bool data) =>
 			                   {
-				finaltext += "\n\nScore updated";
-				MainUIControler.Instance.FinishSoloMode(SoloGameMode.StuntMode, ModeName, finaltext, true);
+				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
+				MainUIControler.Instance.FinishSoloMode(SoloGameMode.StuntMode, ModeName, finaltext, data);
 			});
 			
 		}

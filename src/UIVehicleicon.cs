@@ -85,7 +85,7 @@ public class UIVehicleicon : MonoBehaviour
             }
 
             Material temp = new Material(mat);
-            temp.SetTexture(0, other.mainTexture);
+            temp.mainTexture = other.mainTexture;
 
             ChangeSkin(temp);
 
@@ -128,16 +128,16 @@ public class UIVehicleicon : MonoBehaviour
 
             if (thisVehicle == Vehicles.SportsCar)
             {
-                if (Mat.GetTexture(0) == null)
+                if (Mat.mainTexture == null)
                 {
-                    newMat.SetTexture(0, ColourManager.Instance.sportsCarMaterial.mainTexture); ;
+                    newMat.mainTexture = ColourManager.Instance.sportsCarMaterial.mainTexture; ;
                 }
             }
             else
             {
-                if (Mat.GetTexture(0) == null)
+                if (Mat.mainTexture == null)
                 {
-                    newMat.SetTexture(0, ColourManager.Instance.liteBikeMaterial.mainTexture);
+                    newMat.mainTexture = ColourManager.Instance.liteBikeMaterial.mainTexture;
                 }
             }
 

@@ -31,6 +31,7 @@ public class AchievementTests : GameTest
 		Start();
 		Assert.Equal("Level 10", AchievementSetup.GeneralAchievementTitle[0]);
 		Assert.Equal("Reach Level 10", AchievementSetup.GeneralAchievementDescription[0]);
+		Assert.Equal("Won a game on Race Track", AchievementSetup.GeneralAchievementDescription[24]);
 		SaveGameHandler.instance.SetScore("BonusDropsCollected", 1);
 
 		Tracker.CollectedBonusCrate();
@@ -390,6 +391,7 @@ public class AchievementTests : GameTest
 		menu.OpenModeAchivments();
 		Host.Frame();
 		Assert.Equal(AchievementManager.Instance.ModeAchievements.Keys, Icons(menu).Select(i => Text(i, "NameLabel")));
+		Assert.Equal(Vector3.zero, Icons(menu)[0].transform.localPosition);
 		menu.OpenVehicleslAchivments();
 		Host.Frame();
 		Assert.Equal(AchievementManager.Instance.VehicleAchievements.Keys, Icons(menu).Select(i => Text(i, "NameLabel")));

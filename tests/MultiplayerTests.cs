@@ -140,6 +140,7 @@ public class MultiplayerTests : GameTest
 	[Theory]
 	[InlineData("OpenCoin", "Open,Host Game,Back")]
 	[InlineData("OpenAll", "Open,Flag,Any,Host Game,Back")]
+	[InlineData("OpenAll,OpenCoin", "Open,Host Game,Back")]
 	[InlineData("GoToLobby", "Any,Host Game,Back")]
 	public void D1_TheRoomListShowsTheModesRoomsWithASeatAndAButtonJoinsItsRoom(string mode, string expected)
 	{
@@ -150,7 +151,10 @@ public class MultiplayerTests : GameTest
 		PhotonHost.AddRoom("Flag", 8, 1, Room(ModeType.FlagMode));
 		PhotonHost.AddRoom("Any", 8, 1, Room(ModeType.Random));
 		lobby.OpenSeverPanel();
-		typeof(LobbyControler).GetMethod(mode).Invoke(lobby, mode == "OpenCoin" ? new object[] { lobby.transform } : null);
+		foreach (string open in mode.Split(','))
+		{
+			typeof(LobbyControler).GetMethod(open).Invoke(lobby, open == "OpenCoin" ? new object[] { lobby.transform } : null);
+		}
 		lobby.GoToLobby();
 		Assert.Equal(expected, string.Join(",", Buttons()));
 
@@ -337,7 +341,7 @@ public class MultiplayerTests : GameTest
 		Assert.False(mode.coins[0].activeSelf);
 		Assert.False(current.gameObject.activeSelf);
 		Assert.Equal(Color.yellow, current.material.color);
-		Host.Frames(10, 0.5f);
+		Host.Frames(11, 0.5f);
 		Assert.True(current.gameObject.activeSelf);
 		PhotonHost.ReceiveRpc(view, "CollectCoin", 2, bob.ID);
 		bob.SetCustomProperties(new Hashtable { { "score", 1 } });
@@ -350,6 +354,9 @@ public class MultiplayerTests : GameTest
 		Hud.OpenScoreMenu();
 		Assert.Equal("2\n1\n0", Text(Hud, "ScoreMenuSocreLable"));
 		Assert.StartsWith(PhotonNetwork.playerName + "\nBob", Text(Hud, "ScoreMenuPLayersLable"));
+		// Every star has been taken, so the current star is not shown again.
+		Host.Frames(11, 0.5f);
+		Assert.False(current.gameObject.activeSelf);
 
 		PhotonHost.ReceiveRpc(view, "SpawnCoin", 0, 3);
 		mode.coins[0].SendMessage("OnTriggerEnter", front);
@@ -407,7 +414,7 @@ public class MultiplayerTests : GameTest
 		manager.ZombiePositions = Points<CheckPlayerPosition>(go, 2, 0);
 		manager.SurvivorPositions = Points<CheckPlayerPosition>(go, 1, 100);
 		manager.CheckpointPositions = Points<CheckDistanceFromPlayers>(go, 2, 100);
-		manager.resetTimerZombie = 4f;
+		manager.resetTimerZombie = manager.resetTimerSurvivor = 4f;
 		go.SetActive(true);
 		Host.Frame();
 
@@ -419,9 +426,10 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(manager.SurvivorPositions[0].position, classes.Survivors[0].position);
 		Assert.Null(manager.SpawnAI(Player(PlayerState.Zombie), PlayerState.Zombie));
 
-		classes.Zombies[0].position = new Vector3(500, 0, 500);
+		classes.Zombies[0].position = classes.Survivors[0].position = new Vector3(500, 0, 500);
 		Host.Frames(10, 0.5f);
 		Assert.Equal(manager.ZombiePositions[0].position, classes.Zombies[0].position);
+		Assert.Equal(manager.SurvivorPositions[0].position, classes.Survivors[0].position);
 
 		GameObject teleporter = Host.Prefab(World.Object("Teleporter"));
 		teleporter.SetActive(true);

@@ -283,6 +283,7 @@ public class ShopAndPaintTests : GameTest, IDisposable
 	[InlineData(Vehicles.LiteBike, "Tiger", "wheelF/carwheel/FrontWheel", "Bike", "wheelR/carwheel/RearWheel")]
 	[InlineData(Vehicles.DuckKart, "Custom", "Renderer2")]
 	[InlineData(Vehicles.Dodger, "Stripes", "Renderer2")]
+	[InlineData(Vehicles.Dodger, "Custom", "Renderer2")]
 	[InlineData(Vehicles.CanVan, "Custom", "Renderer2")]
 	public void E1_VehiclesPaintTheirOwnParts(Vehicles vehicle, string colour, string part, params string[] others)
 	{

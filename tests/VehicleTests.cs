@@ -67,10 +67,12 @@ public class VehicleTests : GameTest
 		Assert.True(mode.gameHasStarted);
 		Assert.All(vehicle.wheels, w => Assert.Equal(90, w.motorTorque));
 
+		// The press is caught in Update and spent by the next physics step, which the vehicle's
+		// state shows a step later.
 		Host.Press(KeyCode.JoystickButton2);
 		Host.Frame();
 		Host.Release(KeyCode.JoystickButton2);
-		Host.Frame();
+		Host.Frames(2);
 		Assert.Equal(30 * 0.02f, vehicle.rigidbody.velocity.z, 4);
 		Assert.Equal(30 * 0.02f, vehicle.forwardSpeed, 4);
 		Assert.Equal(30 * 0.02f, vehicle.velMag, 4);
@@ -180,6 +182,11 @@ public class VehicleTests : GameTest
 		parent.wheels = parent.wheels.Take(wheels).ToArray();
 		parent.singleAxle = singleAxle;
 		parent.wheels[0].GetComponent<CarWheelColScript>().camber = 5;
+		if (wheels == 2 && !singleAxle)
+		{
+			// A wheel may have no capsule colliders.
+			parent.wheels[0].GetComponent<CarWheelColScript>().wideCol = null;
+		}
 		CarWheelColScript wheel = Spawn(prefab).wheels[0].GetComponent<CarWheelColScript>();
 		Host.Frame();
 		Assert.Equal(steered, wheel.steered);

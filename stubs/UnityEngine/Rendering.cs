@@ -37,9 +37,6 @@ namespace UnityEngine
 			properties = new Dictionary<string, object>(source.properties);
 		}
 
-		/// <summary>Integer property ids: 0 is the main texture.</summary>
-		static string Id(int nameID) { return nameID == 0 ? "_MainTex" : "#" + nameID; }
-
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
@@ -47,9 +44,7 @@ namespace UnityEngine
 		public Color GetColor(string propertyName) { return properties.TryGetValue(propertyName, out object v) ? (Color)v : Color.white; }
 		public void SetColor(string propertyName, Color value) { properties[propertyName] = value; }
 		public Texture GetTexture(string propertyName) { return properties.TryGetValue(propertyName, out object v) ? (Texture)v : null; }
-		public Texture GetTexture(int nameID) { return GetTexture(Id(nameID)); }
 		public void SetTexture(string propertyName, Texture value) { properties[propertyName] = value; }
-		public void SetTexture(int nameID, Texture value) { SetTexture(Id(nameID), value); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { properties[propertyName + "_ST"] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return properties.TryGetValue(propertyName + "_ST", out object v) ? (Vector2)v : Vector2.zero; }
 	}
