@@ -29,7 +29,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 
 	public bool IsActive() {return _initialised;}
 
-	const string reff = "BOWLING_LEADERBOARD_ID";
+	const string LeaderboardId = "BOWLING_LEADERBOARD_ID";
 
 	public static void IncrementScore(int score)
 	{
@@ -81,7 +81,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 			SoloGameMode.Bowling, 
 			ModeName, 
 			maxTimeInSeconds, 
-			SaveGameHandler.instance.GetScore(reff)
+			SaveGameHandler.instance.GetScore(LeaderboardId)
 			);
 		_timeRemaining = maxTimeInSeconds;
 		_initialised = true;
@@ -127,7 +127,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 		_notifierTimer = 0; 
 		_score = 0;
 		spManager.mapController.SinglePlayerSetup(spManager.vehicle);
-		MainUIControler.Instance.SetUpSoloGameMode(SoloGameMode.Bowling, ModeName, maxTimeInSeconds, SaveGameHandler.instance.GetScore(reff));
+		MainUIControler.Instance.SetUpSoloGameMode(SoloGameMode.Bowling, ModeName, maxTimeInSeconds, SaveGameHandler.instance.GetScore(LeaderboardId));
 		_initialised = true;
 		_score = 0;
 		bc.ResetMode();
@@ -137,7 +137,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 	{
 		// Money is a tenth of the score, rounded down: 47 points give 4.
 		SaveGameHandler.instance.IncrementMoney(_score / 10);
-		SaveGameHandler.instance.SetScore(reff, _score, true, false);
+		SaveGameHandler.instance.SetScore(LeaderboardId, _score, true, false);
 		SaveGameHandler.instance.SaveLocal(true);
 
 
@@ -157,7 +157,7 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 
 		if(Social.Active.localUser.authenticated)
 		{
-			Social.ReportScore((long)SaveGameHandler.instance.GetScore(reff), reff,
+			Social.ReportScore(SaveGameHandler.instance.GetScore(LeaderboardId), LeaderboardId,
 			                              delegate(bool data) {
 				MainUIControler.Instance.FinishSoloMode(
 					SoloGameMode.Bowling, 
@@ -183,11 +183,11 @@ public class SoloBowlingMode : MonoBehaviour, ISinglePlayerGameMode {
 
 	public void ShowScoreBoard()
 	{
-		GooglePlayManager.OpenLeaderBoard(reff);
+		GooglePlayManager.OpenLeaderBoard(LeaderboardId);
 	}
 
 	public string GetModeDescription() {return Description;}
-	public string GetModeScore(){ return "High Score: " + SaveGameHandler.instance.GetScore(reff); }
+	public string GetModeScore(){ return "High Score: " + SaveGameHandler.instance.GetScore(LeaderboardId); }
 	public string GetModeName() {return ModeName;}
 
 	public void ModeQuit()

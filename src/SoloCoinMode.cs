@@ -58,11 +58,11 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 			SoloGameMode.CoinMode, 
 			ModeName, 
 			roundTimeInSeconds,
-			SaveGameHandler.instance.GetScore(reff)
+			SaveGameHandler.instance.GetScore(LeaderboardId)
 		);
 	}
 
-	const string reff = "COIN_MODE_LEADERBOARD_ID";
+	const string LeaderboardId = "COIN_MODE_LEADERBOARD_ID";
 
 	
 	// Update is called once per frame
@@ -132,7 +132,7 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 		// Money is half the stars, rounded down: 7 stars give 3.
 		SaveGameHandler.instance.IncrementMoney((int)(coinScore *0.5f));
 		// The reported leaderboard value below is the saved best score, not just this round.
-		SaveGameHandler.instance.SetScore(reff, coinScore, true, false);
+		SaveGameHandler.instance.SetScore(LeaderboardId, coinScore, true, false);
 
 		SaveGameHandler.instance.SaveLocal(true);
 
@@ -162,7 +162,7 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 		{
 			// The finish screen waits for this callback when signed in, and says whether the upload
 			// worked.
-			Social.ReportScore((long)SaveGameHandler.instance.GetScore(reff), reff,
+			Social.ReportScore(SaveGameHandler.instance.GetScore(LeaderboardId), LeaderboardId,
 			                              delegate(bool data) {
 				finaltext += data ? "\n\nScore updated" : "\n\nScore upload failed";
 				MainUIControler.Instance.FinishSoloMode(
@@ -196,7 +196,7 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 			SoloGameMode.CoinMode, 
 			ModeName, 
 			roundTimeInSeconds,
-			SaveGameHandler.instance.GetScore(reff)
+			SaveGameHandler.instance.GetScore(LeaderboardId)
 		);
 
 		MainUIControler.Instance.GoToIngame(false, SoloGameMode.CoinMode);
@@ -221,11 +221,11 @@ public class SoloCoinMode : MonoBehaviour, ISinglePlayerGameMode {
 
 	public void ShowScoreBoard()
 	{
-		GooglePlayManager.OpenLeaderBoard(reff);
+		GooglePlayManager.OpenLeaderBoard(LeaderboardId);
 	}
 	
 	public string GetModeDescription() {return Description;}
-	public string GetModeScore(){ return "High Score: " + SaveGameHandler.instance.GetScore(reff); }
+	public string GetModeScore(){ return "High Score: " + SaveGameHandler.instance.GetScore(LeaderboardId); }
 	public string GetModeName() {return ModeName;}
 	
 	public void ModeQuit()
