@@ -58,8 +58,8 @@ public class ColourManager : MonoBehaviour
         }
 
         // check the material and check if its a specific vehicle with a custom pattern
-        bool c = true;
-        // c decides whether VehicleColour is written over the material's colour as a tint.
+        bool Tint = true;
+        // Tint decides whether VehicleColour is written over the material's colour.
         Material Mat = null;
         colour colour = new colour();
         
@@ -79,11 +79,11 @@ public class ColourManager : MonoBehaviour
             {
                 colour = currentCar.customColour;
                 ColourAvailable = true;
-                c = true;
+                Tint = true;
             }
             else
             {
-                c = false;
+                Tint = false;
 
                 getColour = currentCar.currentColour;
 
@@ -110,7 +110,7 @@ public class ColourManager : MonoBehaviour
             }
             else
             {
-                c = false;
+                Tint = false;
 
                 getColour = (string)target.GetPhotonView().owner.customProperties["pattern"];
 
@@ -126,27 +126,27 @@ public class ColourManager : MonoBehaviour
         }
 
         // Color.clear means the name has no plain colour, as with a textured pattern.
-        Color GetColour = ControlScript.Instance.carData.GetColour(getColour);
+        Color PlainColour = ControlScript.Instance.carData.GetColour(getColour);
 
         if (ColourAvailable == false)
         {
-            if (GetColour != Color.clear)
+            if (PlainColour != Color.clear)
             {
                 VehicleColour = ControlScript.Instance.carData.GetColour(getColour);
-                c = true;
+                Tint = true;
             }
             else
             {
                 // VehicleColour is a field, so after a failed lookup it keeps the last colour
                 // applied.
-                c = false;
+                Tint = false;
             }
         }
         else
         {
-            // Custom RGB ends with c true: the per-vehicle material is tinted with this colour.
+            // Custom RGB ends with Tint true: the per-vehicle material is tinted with this colour.
             VehicleColour = new Color(colour.r, colour.g, colour.b);
-            c = false;
+            Tint = false;
         }
 
         bool UsingDefaultMaterial = false;
@@ -154,7 +154,7 @@ public class ColourManager : MonoBehaviour
         if (ColourAvailable == true)
         {
             UsingDefaultMaterial = true;
-            c = true;
+            Tint = true;
         }
 
         // Keeps the pattern name so its texture can be laid onto the gold or silver material
@@ -214,14 +214,14 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("Renderer"))
             {
                 target.transform.Find("Renderer").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Renderer").renderer.material.color = VehicleColour;
                 }
                 if (ThisCar.GetVehicleType == Vehicles.Tank)
                 {
                     target.transform.Find("Turret").renderer.material = Mat;
-                    if (c == true)
+                    if (Tint == true)
                     {
                         target.transform.Find("Turret").renderer.material.color = VehicleColour;
                     }
@@ -242,7 +242,7 @@ public class ColourManager : MonoBehaviour
         }
         else if(ThisCar.GetVehicleType == Vehicles.CanVan)
         {
-            if(c == true)
+            if(Tint == true)
             {
                 if (target.transform.Find("Renderer2"))
                 {
@@ -260,7 +260,7 @@ public class ColourManager : MonoBehaviour
         }
         else if (ThisCar.GetVehicleType == Vehicles.DuckKart)
         {
-            if (c == true)
+            if (Tint == true)
             {
                 if (target.transform.Find("Renderer2"))
                 {
@@ -279,7 +279,7 @@ public class ColourManager : MonoBehaviour
         else if (ThisCar.GetVehicleType == Vehicles.Dodger)
         {
             Debug.Log("changing for dodger");
-            if (c == true)
+            if (Tint == true)
             {
                 if (target.transform.Find("Renderer2"))
                 {
@@ -313,7 +313,7 @@ public class ColourManager : MonoBehaviour
                 AlteredMaterials[0] = Mat;
                 target.transform.Find("Model").transform.Find("body").renderer.materials = AlteredMaterials;
 
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Model").transform.Find("body").renderer.materials[0].color = VehicleColour;
                 }
@@ -360,19 +360,19 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("frontwingdetail"))
             {
                 target.transform.Find("frontwingdetail").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("frontwingdetail").renderer.material.color = VehicleColour;
                 }
                 target.transform.Find("body").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("body").renderer.material.color = VehicleColour;
                 }
                 // These trim colours are fixed whatever the paint.
                 target.transform.Find("mirrors").renderer.material.color = Color.cyan;
                 target.transform.Find("rearwingsupport").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("rearwingsupport").renderer.material.color = VehicleColour;
                 }
@@ -387,7 +387,7 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("CarBody"))
             {
                 target.transform.Find("CarBody").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("CarBody").renderer.material.color = VehicleColour;
                 }
@@ -399,71 +399,71 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("Bike"))
             {
                 target.transform.Find("Bike").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Bike").renderer.material.color = VehicleColour;
                 }
-                if (c == false)
+                if (Tint == false)
                 {
                     // The wheels stay white when no pattern below matches.
-                    Color ExhaustColour = Color.white;
+                    Color WheelColour = Color.white;
 
                     if (Mat.name == "Gold")
                     {
-                        ExhaustColour = Color.yellow;
+                        WheelColour = Color.yellow;
                     }
                     else if (Mat.name == "JungleCamo")
                     {
-                        ExhaustColour = new Color(0.31f, 0.44f, 0.22f);
+                        WheelColour = new Color(0.31f, 0.44f, 0.22f);
                     }
 
                     else if (Mat.name == "DessertCamo")
                     {
-                        ExhaustColour = new Color(0.83f, 0.62f, 0.29f);
+                        WheelColour = new Color(0.83f, 0.62f, 0.29f);
                     }
 
                     else if (Mat.name == "Fairy")
                     {
-                        ExhaustColour = Color.magenta;
+                        WheelColour = Color.magenta;
                     }
 
                     else if (Mat.name == "Fishy")
                     {
-                        ExhaustColour = new Color(0.37f, 0.54f, 1);
+                        WheelColour = new Color(0.37f, 0.54f, 1);
                     }
 
                     else if (Mat.name == "GoldFishy" || Mat.name == "Samba")
                     {
-                        ExhaustColour = new Color(1, 0.67f, 0);
+                        WheelColour = new Color(1, 0.67f, 0);
                     }
 
                     else if (Mat.name == "GreenStripes" || Mat.name == "Reptile")
                     {
-                        ExhaustColour = new Color(0.69f, 1, 0);
+                        WheelColour = new Color(0.69f, 1, 0);
                     }
 
                     else if (Mat.name == "Honeycomb")
                     {
-                        ExhaustColour = new Color(1, 0.6f, 0);
+                        WheelColour = new Color(1, 0.6f, 0);
                     }
 
                     else if (Mat.name == "Jester" || Mat.name == "Tiger")
                     {
-                        ExhaustColour = new Color(1, 0.47f, 0);
+                        WheelColour = new Color(1, 0.47f, 0);
                     }
 
                     else if (Mat.name == "Rainbow" || Mat.name == "RedStripes")
                     {
-                        ExhaustColour = Color.red;
+                        WheelColour = Color.red;
                     }
 
                     else if (Mat.name == "Tartan")
                     {
-                        ExhaustColour = new Color(0.5f, 0, 0);
+                        WheelColour = new Color(0.5f, 0, 0);
                     }
 
-                    target.transform.Find("wheelF").transform.Find("carwheel").transform.Find("FrontWheel").renderer.material.color = ExhaustColour;
-                    target.transform.Find("wheelR").transform.Find("carwheel").transform.Find("RearWheel").renderer.material.color = ExhaustColour;
+                    target.transform.Find("wheelF").transform.Find("carwheel").transform.Find("FrontWheel").renderer.material.color = WheelColour;
+                    target.transform.Find("wheelR").transform.Find("carwheel").transform.Find("RearWheel").renderer.material.color = WheelColour;
                 }
                 else
                 {
@@ -480,12 +480,12 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("Renderer"))
             {
                 target.transform.Find("Renderer").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Renderer").renderer.material.color = VehicleColour;
                 }
                 target.transform.Find("Spoiler").transform.Find("Cube").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Spoiler").transform.Find("Cube").renderer.material.color = VehicleColour;
                 }
@@ -497,7 +497,7 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("Renderer"))
             {
                 target.transform.Find("Renderer").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Renderer").renderer.material.color = VehicleColour;
                 }
@@ -509,7 +509,7 @@ public class ColourManager : MonoBehaviour
             if (target.transform.Find("Renderer"))
             {
                 target.transform.Find("Renderer").renderer.material = Mat;
-                if (c == true)
+                if (Tint == true)
                 {
                     target.transform.Find("Renderer").renderer.material.color = VehicleColour;
                 }
