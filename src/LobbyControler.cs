@@ -329,14 +329,14 @@ public class LobbyControler : MonoBehaviour
 				ServerButtonScript serverButton;
 				if(PhotonNetwork.insideLobby == true)
 				{
-					foreach(RoomInfo go in PhotonNetwork.GetRoomList())
+					foreach(RoomInfo room in PhotonNetwork.GetRoomList())
 					{ 
 						// Full rooms are skipped; every mode is listed here, with no filter on the
 						// "mode" property.
-						if (go.playerCount < go.maxPlayers)
+						if (room.playerCount < room.maxPlayers)
 						{
 							serverButton = Instantiate(ServerButtonPrfab) as ServerButtonScript;
-							serverButton.ButtonSetUp(go, View);
+							serverButton.ButtonSetUp(room, View);
 							serverButton.transform.parent = RoomButtonParent.transform; 
 							serverButton.transform.localScale = new Vector3(1,1,1);
 							ServerButtons.Add(serverButton);
@@ -402,15 +402,15 @@ public class LobbyControler : MonoBehaviour
 			ServerButtonScript serverButton;
 			if(PhotonNetwork.insideLobby == true)
 			{
-				foreach(RoomInfo go in PhotonNetwork.GetRoomList())
+				foreach(RoomInfo room in PhotonNetwork.GetRoomList())
 				{ 
 					// Only rooms with a free seat and whose "mode" property equals the selected
 					// ServerType are listed; Convert.ToInt32 turns a missing property into 0, so
 					// such rooms match only the mode whose value is 0.
-					if (go.playerCount < go.maxPlayers && Convert.ToInt32(go.customProperties["mode"]) == Convert.ToInt32(ServerType))
+					if (room.playerCount < room.maxPlayers && Convert.ToInt32(room.customProperties["mode"]) == Convert.ToInt32(ServerType))
 					{
 						serverButton = Instantiate(ServerButtonPrfab) as ServerButtonScript;
-						serverButton.ButtonSetUp(go, View);
+						serverButton.ButtonSetUp(room, View);
 						serverButton.transform.parent = RoomButtonParent.transform; 
 						serverButton.transform.localScale = new Vector3(1,1,1);
 						ServerButtons.Add(serverButton);
@@ -454,9 +454,9 @@ public class LobbyControler : MonoBehaviour
 	{
 		if(ServerButtons != null)
 		{
-			foreach(ServerButtonScript go in ServerButtons)
+			foreach(ServerButtonScript button in ServerButtons)
 			{ 
-				Destroy(go.gameObject);
+				Destroy(button.gameObject);
 			}
 			// Set to null so the refresh methods know there is nothing left to destroy.
 			ServerButtons = null;

@@ -50,7 +50,7 @@ public class PlayerManager : MonoBehaviour {
 	public void SpawnPlayer(Transform _prefab)
 	{
 		//the GO is spawned by type
-		Transform _playerPrefab = null;
+		Transform _player = null;
 		// Zombie and HostZombie share ZombiePositions. SuicideZombie and None match neither
 		// branch, so nothing is spawned.
 		if(_prefab.GetComponent<PlayerStatus>().state == PlayerState.Zombie || _prefab.GetComponent<PlayerStatus>().state == PlayerState.HostZombie)
@@ -62,14 +62,14 @@ public class PlayerManager : MonoBehaviour {
 				if(ZombiePositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 				{
 					 // The first point whose CheckPlayerPosition reports no player is used. If
-					 // every point is taken, _playerPrefab stays null.
-					 _playerPrefab = (Transform)Instantiate(_prefab, ZombiePositions[i].position, Quaternion.identity);
+					 // every point is taken, _player stays null.
+					 _player = (Transform)Instantiate(_prefab, ZombiePositions[i].position, Quaternion.identity);
 					//enter into the loop to see if there is a free position,  this code says that the game mode will handle the AI spawning, this will happen if the value is set above 0
 					if(tempresetZombie != 0)
 					{
 						// This starts only when the running zombie count is nonzero at spawn time.
 						// Right after a reset the count is 0 and no coroutine starts.
-						StartCoroutine(ZombieResetPosition(_playerPrefab));
+						StartCoroutine(ZombieResetPosition(_player));
 						break;
 					}
 					else
@@ -77,7 +77,7 @@ public class PlayerManager : MonoBehaviour {
 				}
 			}
 			// This call is made even when no free point was found, in which case it receives null.
-			GetComponent<SpawnClass>().SpawnPlayer( _playerPrefab, _prefab.GetComponent<PlayerStatus>().state);
+			GetComponent<SpawnClass>().SpawnPlayer( _player, _prefab.GetComponent<PlayerStatus>().state);
 		}
 		else if(_prefab.GetComponent<PlayerStatus>().state == PlayerState.Survivor)
 		{
@@ -87,18 +87,18 @@ public class PlayerManager : MonoBehaviour {
 				//if the objects in the array does not have a player within a certain range
 				if(SurvivorPositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 				{
-					 _playerPrefab = (Transform)Instantiate(_prefab, SurvivorPositions[i].position, Quaternion.identity);
+					 _player = (Transform)Instantiate(_prefab, SurvivorPositions[i].position, Quaternion.identity);
 					//enter into the loop to see if there is a free position,  this code says that the game mode will handle the AI spawning, this will happen if the value is set above 0
 					if(tempresetSurvivor != 0)
 					{
-						StartCoroutine(SurvivorResetPosition(_playerPrefab));
+						StartCoroutine(SurvivorResetPosition(_player));
 						break;
 					}
 					else
 						break;
 				}
 			}
-			GetComponent<SpawnClass>().SpawnPlayer(_playerPrefab, _prefab.GetComponent<PlayerStatus>().state);
+			GetComponent<SpawnClass>().SpawnPlayer(_player, _prefab.GetComponent<PlayerStatus>().state);
 		}
 			
 		
@@ -118,8 +118,7 @@ public class PlayerManager : MonoBehaviour {
 				//if the objects in the array does not have a player within a certain range
 				if(ZombiePositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 				{
-					Transform _playerPrefab = (Transform)Instantiate(_prefab, ZombiePositions[i].position, Quaternion.identity);
-					return _playerPrefab;
+					return (Transform)Instantiate(_prefab, ZombiePositions[i].position, Quaternion.identity);
 				}
 			}
 		}
@@ -131,8 +130,7 @@ public class PlayerManager : MonoBehaviour {
 				//if the objects in the array does not have a player within a certain range
 				if(SurvivorPositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 				{
-					Transform _playerPrefab =  (Transform)Instantiate(_prefab, SurvivorPositions[i].position, Quaternion.identity);
-					return _playerPrefab;
+					return (Transform)Instantiate(_prefab, SurvivorPositions[i].position, Quaternion.identity);
 				}
 			}
 		}
@@ -156,8 +154,8 @@ public class PlayerManager : MonoBehaviour {
 				//if the objects in the array does not have a player within a certain range
 				if(CheckpointPositions[i].GetComponent<CheckDistanceFromPlayers>().HasPlayer == false)
 				{
-					_gO1 =  (GameObject)PhotonNetwork.Instantiate(_prefab.name, CheckpointPositions[i].position, Quaternion.identity,0);
-					_gO2 =  (GameObject)PhotonNetwork.Instantiate(_prefab.name, CheckpointPositions[i].position, Quaternion.identity,0);
+					_gO1 = PhotonNetwork.Instantiate(_prefab.name, CheckpointPositions[i].position, Quaternion.identity,0);
+					_gO2 = PhotonNetwork.Instantiate(_prefab.name, CheckpointPositions[i].position, Quaternion.identity,0);
 					
 					_gO1.GetComponent<World_Object_Status>().spawned = true;
 					_gO2.GetComponent<World_Object_Status>().spawned = true;
@@ -197,7 +195,7 @@ public class PlayerManager : MonoBehaviour {
 		/// Runs for as long as this component lives. While the count is below the reset value it
 		/// sleeps for the remainder, e.g. a reset of 10 with a count of 7 waits 3 s.
 		/// </summary>
-		IEnumerator ZombieResetPosition(Transform GameObject)
+		IEnumerator ZombieResetPosition(Transform player)
 	{
 	
 		while(true)
@@ -211,7 +209,7 @@ public class PlayerManager : MonoBehaviour {
 					//if the objects in the array does not have a player within a certain range
 					if(ZombiePositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 					{
-						GameObject.transform.position = ZombiePositions[i].position;
+						player.transform.position = ZombiePositions[i].position;
 						tempresetZombie = 0;
 						break;
 					}
@@ -225,7 +223,7 @@ public class PlayerManager : MonoBehaviour {
 		}
 	}
 
-	IEnumerator SurvivorResetPosition(Transform GameObject)
+	IEnumerator SurvivorResetPosition(Transform player)
 	{
 
 		while(true)
@@ -238,7 +236,7 @@ public class PlayerManager : MonoBehaviour {
 					//if the objects in the array does not have a player within a certain range
 					if(SurvivorPositions[i].GetComponent<CheckPlayerPosition>().HasPlayer == false)
 					{
-						GameObject.transform.position = SurvivorPositions[i].position;
+						player.transform.position = SurvivorPositions[i].position;
 						tempresetSurvivor = 0;
 						break;
 					}
