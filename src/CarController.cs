@@ -74,11 +74,9 @@ public class CarController : MonoBehaviour {
 					ModeType3 tempModeType = boostView ? boostView.transform.GetComponent<ModeType3>() : null;
 					//check that this is the local car and the game has started
 					if (GetComponent<PhotonView> ().isMine && boostView != null && tempModeType.gameHasStarted == true) {
-						Rigidbody _rigidBody = carRigidBody;
-						int force = boostData.force;
 						// Acceleration mode ignores mass, so every vehicle gets the same boost
 						// from boostData.force.
-						_rigidBody.AddForce (transform.forward * force, ForceMode.Acceleration);
+						carRigidBody.AddForce (transform.forward * boostData.force, ForceMode.Acceleration);
 					}
 				}
 			}
@@ -90,10 +88,10 @@ public class CarController : MonoBehaviour {
 	/// </summary>
 	public Vector3 GetRelativeFacing()
 	{
-		Vector3 _localPosition = transform.forward;
+		Vector3 _facing = transform.forward;
 		
 		//check if the front is being flipped
-		if(_localPosition.y < -0.5f)
+		if(_facing.y < -0.5f)
 		{
 			return -transform.up;
 		} else 

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class JoinExistingGame : MonoBehaviour {
 
-	private RandomMatchmaker PhotonControl;
+	private RandomMatchmaker Matchmaker;
 	private UILabel gameName;
 
 	void Start () {
 
-		PhotonControl = GameObject.FindGameObjectWithTag("Photon").GetComponent<RandomMatchmaker>() as RandomMatchmaker;
+		Matchmaker = GameObject.FindGameObjectWithTag("Photon").GetComponent<RandomMatchmaker>();
 	}
 
 	/// <summary>
@@ -16,6 +16,6 @@ public class JoinExistingGame : MonoBehaviour {
 	/// </summary>
 	public void JoinGame(){
 		gameName = transform.Find("GameName").GetComponent<UILabel>();		
-		PhotonControl.JoinExisting(gameName.text);
+		Matchmaker.JoinExisting(gameName.text);
 	}
 }
