@@ -98,12 +98,10 @@ public class Achievement
 		else
 		{
 	
-			Achievements readachievement2 = SaveGameHandler.instance.GetAchievement(mName);
-		
 			// Restores unlock state and progress saved in an earlier session.
-			mName = readachievement2.name;
-			mUnlocked= readachievement2.unlocked;
-			mProgress = readachievement2.progress; 
+			mName = readachievement.name;
+			mUnlocked= readachievement.unlocked;
+			mProgress = readachievement.progress; 
 		
 		}
     }

@@ -166,7 +166,7 @@ public class AchievementManager : MonoBehaviour
 		
         // Walks the general, vehicle and mode lists in turn; CheckProgress itself skips Trigger
         // and unlocked entries.
-        Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
+        Dictionary<string, Achievement> achievements;
 
         // Index 0, 1 and 2 select the general, vehicle and mode lists.
         for (int i = 0; i < 3; i++)

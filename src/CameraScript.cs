@@ -436,7 +436,7 @@ public class CameraScript : MonoBehaviour
 						}
 						else
 						{
-							unlockedDirection = Vector3.Lerp(unlockedDirection, target.rigidbody.velocity.normalized, lockDirLerp * fixedDelta * 1);
+							unlockedDirection = Vector3.Lerp(unlockedDirection, target.rigidbody.velocity.normalized, lockDirLerp * fixedDelta);
 						}
 					}
 					

@@ -135,11 +135,11 @@ public class ShootingRangeMode : MonoBehaviour, ISinglePlayerGameMode
 	{
 		_score			+= targetValue;
 		// Integer division: a target worth 10 adds 3 seconds.
-		_timeRemaining 	+= (int) (targetValue / 3);
+		_timeRemaining 	+= targetValue / 3;
 		Debug.Log(message);
 		
 
-		MainUIControler.Instance.playScorePopUp(textTarget, "+" + targetValue.ToString() + " pts\n+" + ((int) (targetValue / 3)).ToString() + " secs");
+		MainUIControler.Instance.playScorePopUp(textTarget, "+" + targetValue.ToString() + " pts\n+" + (targetValue / 3).ToString() + " secs");
 		targetsHit++;
 	}
 	

@@ -255,7 +255,7 @@ public class ShopControler : MonoBehaviour
             return;
         }
 
-        SaveGameHandler.instance.SetLastLoginDate(sysTime.ToString());
+        SaveGameHandler.instance.SetLastLoginDate(sysTime);
         CurrencyManager.Instance.hourBonus(10);
         DB.Log(DB.Welvavel, "Hour Bonus Collected");
         return;

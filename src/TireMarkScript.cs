@@ -34,7 +34,6 @@ public class TireMarkScript : MonoBehaviour {
 		// at least 0.002 per frame.
 		if(timer <= 0) {
 			alph = 0;
-			col = new Color[meshFil.mesh.colors.Length];
 			col = meshFil.mesh.colors;
 			for (int i= 0; i < col.Length; i++) {
 				col[i].a -= Mathf.Max(0.002f, 0.001f * delta);
