@@ -3,7 +3,7 @@ using UnityEngine;
 public class HornScript : Photon.MonoBehaviour {
 
 
-	VehicleParent temp = null;
+	VehicleParent vehicle = null;
 	public AudioSource HornSound;
 
     public GameObject Headlights;
@@ -11,8 +11,8 @@ public class HornScript : Photon.MonoBehaviour {
 	// Use this for initialization
 	void Start () {
        
-        temp = GetComponent<VehicleParent>();
-		if (temp == null) { enabled = false; Destroy(this); }
+        vehicle = GetComponent<VehicleParent>();
+		if (vehicle == null) { enabled = false; Destroy(this); }
 
 	}
 
@@ -24,7 +24,7 @@ public class HornScript : Photon.MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (!temp.enabled)
+		if (!vehicle.enabled)
 			return;
 		
 	}

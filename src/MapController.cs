@@ -89,23 +89,23 @@ public class MapController : MonoBehaviour {
 
     /// <summary>
     /// Needs at least one flag. With two or more, it retries until the index differs from
-    /// CurrentArray and writes the new index back.
+    /// CurrentIndex and writes the new index back.
     /// </summary>
-    public Transform GetFlagPos(ref int CurrentArray)
+    public Transform GetFlagPos(ref int CurrentIndex)
     {
         if (Flags.Length < 2)
         {
             return Flags[0].transform;
         }
 
-        int i = CurrentArray;
+        int i = CurrentIndex;
 
-        while (i == CurrentArray)
+        while (i == CurrentIndex)
         {
             i = UnityEngine.Random.Range(0, Flags.Length);
         }
 
-        CurrentArray = i;
+        CurrentIndex = i;
 
         return Flags[i].transform;
     }

@@ -234,23 +234,23 @@ public class ShopControler : MonoBehaviour
             return;
         }
 
-        string[] sSplit = sysTime.Split(new char[] { '/', ':', ' ' });
-        string[] fSplit = SaveGameHandler.instance.GetLastLoginDate().Split(new char[] { '/', ':', ' ' });
+        string[] systemFields = sysTime.Split(new char[] { '/', ':', ' ' });
+        string[] savedFields = SaveGameHandler.instance.GetLastLoginDate().Split(new char[] { '/', ':', ' ' });
 
-        if (fSplit[0] == sSplit[0] && fSplit[1] == sSplit[1] && fSplit[2] == sSplit[2] && (fSplit[3] == sSplit[3] || int.Parse(fSplit[4]) >= int.Parse(sSplit[4]) && int.Parse(fSplit[3]) + 1 == int.Parse(sSplit[3])))
+        if (savedFields[0] == systemFields[0] && savedFields[1] == systemFields[1] && savedFields[2] == systemFields[2] && (savedFields[3] == systemFields[3] || int.Parse(savedFields[4]) >= int.Parse(systemFields[4]) && int.Parse(savedFields[3]) + 1 == int.Parse(systemFields[3])))
         {
-            string m = string.Empty;
+            string reason = string.Empty;
 
-            if (fSplit[3] == sSplit[3])
+            if (savedFields[3] == systemFields[3])
             {
-                m = "Same hour on save and system.";
+                reason = "Same hour on save and system.";
             }
-            else if (int.Parse(fSplit[4]) >= int.Parse(sSplit[4]))
+            else if (int.Parse(savedFields[4]) >= int.Parse(systemFields[4]))
             {
-                m = "Saved minute [" + fSplit[4] + "] >= System Minute [" + sSplit[4] + "]";
+                reason = "Saved minute [" + savedFields[4] + "] >= System Minute [" + systemFields[4] + "]";
             }
 
-            DB.Log(DB.Welvavel, "Hour Bonus Not Available: " + m);
+            DB.Log(DB.Welvavel, "Hour Bonus Not Available: " + reason);
 
             return;
         }
