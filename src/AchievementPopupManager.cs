@@ -69,7 +69,6 @@ public class AchievementPopupManager : MonoBehaviour
 				return;
 			}
 		
-			float PopupPosition = 0.0f;
 			GameObject PopupAnimationObject = (GameObject)Instantiate(PopupAnimation);
 		
 			AchievementPopupAnimation PopupAnimationinstance = PopupAnimationObject.GetComponent<AchievementPopupAnimation>();
@@ -81,9 +80,7 @@ public class AchievementPopupManager : MonoBehaviour
 			PopupAnimationObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 			
 			// The popup is placed at the menu height of 280 in the parent's local space.
-			PopupPosition = menuTop;
-					
-			PopupAnimationObject.transform.localPosition = new Vector3(0.0f, PopupPosition, 0.0f);
+			PopupAnimationObject.transform.localPosition = new Vector3(0.0f, menuTop, 0.0f);
 			
 			PopupPlaying = true;
 			

@@ -251,32 +251,32 @@ public class CameraScript : MonoBehaviour
 					// and 1. Example: 3 units gives 0.6, 10 units gives 1.
 					targetScript.volumeFactor = Mathf.Min(1, Mathf.Max(0.3f, Vector3.Distance(transform.position, target.position) * 0.2f));
 					
-					Vector3 angle1 = follower2.localEulerAngles;
-					Vector3 angle2 = follower4.localEulerAngles;
+					Vector3 orbitAngles = follower2.localEulerAngles;
+					Vector3 tiltAngles = follower4.localEulerAngles;
 					
 					if (!mode)
 					{
 						// Stick x swings the view up to 90 degrees, narrowing to 45 at full y.
 						// Pulling back (y < 0) mirrors the swing around 180.
-						angle1.y = camAxis.y < 0 ? 180 - (camAxis.x) * (90 - 90 * Mathf.Abs(camAxis.y) * 0.5f) : 
+						orbitAngles.y = camAxis.y < 0 ? 180 - (camAxis.x) * (90 - 90 * Mathf.Abs(camAxis.y) * 0.5f) : 
 						(camAxis.x) * (90 - 90 * Mathf.Abs(camAxis.y) * 0.5f);
-						angle1.x = angle;
+						orbitAngles.x = angle;
 						
-						angle2.x = this.angle2;
+						tiltAngles.x = angle2;
 						
-						follower2.localEulerAngles = angle1;
-						follower4.localEulerAngles = angle2;
+						follower2.localEulerAngles = orbitAngles;
+						follower4.localEulerAngles = tiltAngles;
 					}
 					else
 					{
-						angle1.x = angle + camAxis.y * 10;
-						angle1.y = (camAxis.x *  modeAngle) - ((!lookForward || lookBackButton) ? 180 : 0);
+						orbitAngles.x = angle + camAxis.y * 10;
+						orbitAngles.y = (camAxis.x *  modeAngle) - ((!lookForward || lookBackButton) ? 180 : 0);
 						
 						
-						angle2.x = this.angle2 - (camAxis.y * modeAngle2);
+						tiltAngles.x = angle2 - (camAxis.y * modeAngle2);
 						
-						follower2.localEulerAngles = angle1;
-						follower4.localEulerAngles = angle2;
+						follower2.localEulerAngles = orbitAngles;
+						follower4.localEulerAngles = tiltAngles;
 					}
 				}
 				else

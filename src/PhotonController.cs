@@ -23,7 +23,7 @@ public class PhotonController : MonoBehaviour
 	[SerializeField]
 	private float IdleTime = 60f;
 
-	private float Idle;
+	private float idleSeconds;
 
 	/// <summary>
 	/// The other clients build this vehicle from the prefab "Photon" + its name and paint it from
@@ -54,13 +54,13 @@ public class PhotonController : MonoBehaviour
 	{
 		if (!PhotonNetwork.inRoom || ShowingAdvert || Input.anyKeyDown)
 		{
-			Idle = 0f;
+			idleSeconds = 0f;
 			return;
 		}
-		Idle += Time.deltaTime;
-		if (Idle >= IdleTime)
+		idleSeconds += Time.deltaTime;
+		if (idleSeconds >= IdleTime)
 		{
-			Idle = 0f;
+			idleSeconds = 0f;
 			FindObjectOfType<IdleWarning>().StartCoundown();
 		}
 	}

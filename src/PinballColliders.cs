@@ -50,10 +50,10 @@ public class PinballColliders : MonoBehaviour
 		}
 	}
 	
-	private void OnCollisionEnter (Collision collider)
+	private void OnCollisionEnter (Collision collision)
 	{
 		
-		if(collider.transform.tag != "EnemyCar")
+		if(collision.transform.tag != "EnemyCar")
 		{
 			return;
 		}

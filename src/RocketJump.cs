@@ -22,10 +22,10 @@ public class RocketJump : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		
 		int VehicleNum = SaveGameHandler.instance.GetEquippedVehicle();
-		RocketData Jump = ControlScript.Instance.carData.GetCarFromID(VehicleNum).GetRocketData;
+		RocketData rocket = ControlScript.Instance.carData.GetCarFromID(VehicleNum).GetRocketData;
 		// The impulse hits the rigidbody two parents above the collider; multiplier scales both
 		// force and upward modifier.
-		otherCollider.transform.parent.transform.parent.rigidbody.AddExplosionForce(Jump.force * multiplier, otherCollider.transform.position, Jump.radius, Jump.upwardsModifier * multiplier, ForceMode.Impulse);
+		otherCollider.transform.parent.transform.parent.rigidbody.AddExplosionForce(rocket.force * multiplier, otherCollider.transform.position, rocket.radius, rocket.upwardsModifier * multiplier, ForceMode.Impulse);
 		
 		yield return new WaitForSeconds(0.2f);
 		

@@ -62,7 +62,7 @@ public class ShootingRangeGUI : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Shows minutes, seconds and a tenths-of-millisecond value without decimals; 1.5 s gives 00,
+	/// Shows minutes, seconds and hundredths of a second without decimals; 1.5 s gives 00,
 	/// 01 and 50.
 	/// </summary>
 	public void TimerUpdate(float timeRemaining)

@@ -84,51 +84,51 @@ public class SinglePlayerUI : MonoBehaviour {
             
     }
 
-    public void ShowCoinMode(UISprite mode)
+    public void ShowCoinMode(UISprite icon)
     {
         currentmode = SoloGameMode.CoinMode;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 
-    public void ShowPinballMode(UISprite mode)
+    public void ShowPinballMode(UISprite icon)
     {
         currentmode = SoloGameMode.PinballMode;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
-    public void ShowBowlingMode(UISprite mode)
+    public void ShowBowlingMode(UISprite icon)
     {
         currentmode = SoloGameMode.Bowling;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 
-    public void ShowShootingMode(UISprite mode)
+    public void ShowShootingMode(UISprite icon)
     {
         currentmode = SoloGameMode.ShootingRange;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 
-    public void ShowFlagMode(UISprite mode)
+    public void ShowFlagMode(UISprite icon)
     {
         currentmode = SoloGameMode.FlagMode;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 
-    public void ShowStuntMode(UISprite mode)
+    public void ShowStuntMode(UISprite icon)
     {
         currentmode = SoloGameMode.StuntMode;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 
-    public void ShowFreeMode(UISprite mode)
+    public void ShowFreeMode(UISprite icon)
     {
         currentmode = SoloGameMode.FreeRoam;
-        ModeLevel.spriteName = mode.spriteName;
+        ModeLevel.spriteName = icon.spriteName;
         ModeSetUp();
     }
 

@@ -162,13 +162,13 @@ public class UIVehicleicon : MonoBehaviour
 
     
 
-    public void SetLayer(int layerMask)
+    public void SetLayer(int layer)
     {
         Transform[] children = transform.GetComponentsInChildren<Transform>();
 
         foreach (Transform child in children)
         {
-            child.gameObject.layer = layerMask;
+            child.gameObject.layer = layer;
         }
 
 
