@@ -61,7 +61,7 @@ public class BaseMode : Photon.MonoBehaviour
 		scores.text = string.Join("\n", ranked.Select(p => Score(p).ToString()).ToArray());
 	}
 
-	static int Score(PhotonPlayer player)
+	public static int Score(PhotonPlayer player)
 	{
 		return Convert.ToInt32(player.customProperties["score"]);
 	}

@@ -106,7 +106,7 @@ public class PunStarMode : MonoBehaviour, ISinglePlayerGameMode {
 				// respawn.
 				currentCoin[0].SetActive(false);
 				myCoinsCollected++;
-				PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "score", myCoinsCollected } });
+				PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "score", BaseMode.Score(PhotonNetwork.player) + 1 } });
 
 				StartCoroutine(WaitForNextCoin());
 			}

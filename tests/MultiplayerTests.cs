@@ -13,9 +13,8 @@ public class MultiplayerTests : GameTest
 
 	// The game with the Photon object's managers and two modes, the HUD's idle warning, the network
 	// car, the menu level (1) that holds the lobby and the Coliseum map with three start slots.
-	void Scene(bool reachable = true)
+	void Scene()
 	{
-		PhotonHost.Reachable = reachable;
 		World.Game();
 		GameObject photon = GameObject.FindGameObjectWithTag("Photon");
 		World.Add<PhotonConnection>(photon);
@@ -365,6 +364,10 @@ public class MultiplayerTests : GameTest
 		Host.Frames(60, 0.5f);
 		Assert.Equal(1, SaveGameHandler.instance.GetScore("CoinWins"));
 		Assert.Equal(3, SaveGameHandler.instance.GetScore("CoinBest"));
+		// The next round's first star scores 1 again.
+		Host.Frames(32, 0.5f);
+		mode.coins[1].SendMessage("OnTriggerEnter", front);
+		Assert.Equal(1, PhotonNetwork.player.customProperties["score"]);
 		Assert.Empty(Host.Exceptions);
 	}
 
