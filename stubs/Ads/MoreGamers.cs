@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace MG.Enums
 {
-	public enum BannerSize { BANNER, MEDIUM_RECT, LEADERBOARD }
+	public enum BannerSize { MEDIUM_RECT }
 }
 
 namespace MG.Events
@@ -56,7 +56,7 @@ public class MoreGamers
 	public void banner(BannerSize size)
 	{
 		if (!BannerHost.Available) { OnBannerFailedToLoad?.Invoke(this, EventArgs.Empty); return; }
-		Texture2D image = size == BannerSize.BANNER ? new Texture2D(320, 50) : size == BannerSize.LEADERBOARD ? new Texture2D(728, 90) : new Texture2D(300, 250);
+		Texture2D image = new Texture2D(300, 250);
 		OnBannerReceived?.Invoke(this, new EventBannerArgs(BannerHost.ClickUrl, image));
 	}
 }

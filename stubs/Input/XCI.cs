@@ -7,6 +7,6 @@ public static class XCI
 {
 	public static bool GetButtonDown(XboxButton button)
 	{
-		return button <= XboxButton.Y && Input.GetKeyDown(KeyCode.JoystickButton0 + (int)button);
+		return Input.GetKeyDown(KeyCode.JoystickButton0 + (int)button);
 	}
 }

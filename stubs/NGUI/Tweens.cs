@@ -1,11 +1,11 @@
 // Stand-in for the NGUI UI kit's tweens: an enabled tween moves its factor from 0 to 1 (or back)
-// over duration seconds after delay, in Update, and applies it; Once stops at the end, Loop starts
-// over, PingPong turns round. Written from the game's calls.
+// over duration seconds after delay, in Update, and applies it, stopping at the end. Written from
+// the game's calls.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once }
 
 	public Style style = Style.Once;
 	public float delay, duration = 1f;
@@ -23,15 +23,9 @@ public abstract class UITweener : MonoBehaviour
 			dt = waited - delay;
 		}
 		factor += direction * (duration > 0f ? dt / duration : 1f);
-		if (style == Style.Loop) factor = Mathf.Repeat(factor, 1f);
-		else if (style == Style.PingPong && (factor > 1f || factor < 0f))
-		{
-			factor = factor > 1f ? 2f - factor : -factor;
-			direction = -direction;
-		}
-		else factor = Mathf.Clamp01(factor);
+		factor = Mathf.Clamp01(factor);
 		Apply(factor);
-		if (style == Style.Once && factor == (direction > 0 ? 1f : 0f)) enabled = false;
+		if (factor == (direction > 0 ? 1f : 0f)) enabled = false;
 	}
 
 	public void PlayForward() { direction = 1; enabled = true; }

@@ -43,17 +43,17 @@ public class UITexture : UIWidget
 /// <summary>A group of widgets; the game only shows and hides it.</summary>
 public class UIPanel : MonoBehaviour { }
 
-/// <summary>Colours the widget on its object by state: default, hover, pressed or disabled colour.</summary>
+/// <summary>Colours the widget on its object by state: default or disabled colour.</summary>
 public class UIButtonColor : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Disabled }
 
-	public Color defaultColor = Color.white, hover = Color.white, pressed = Color.grey, disabledColor = Color.grey;
+	public Color defaultColor = Color.white, disabledColor = Color.grey;
 
 	public void SetState(State state, bool instant)
 	{
 		UIWidget w = GetComponent<UIWidget>();
-		if (w != null) w.color = state == State.Normal ? defaultColor : state == State.Hover ? hover : state == State.Pressed ? pressed : disabledColor;
+		if (w != null) w.color = state == State.Normal ? defaultColor : disabledColor;
 	}
 }
 
@@ -68,11 +68,10 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar { }
 
-/// <summary>Lays its active children out left to right in cells, starting a new row down after maxPerLine (0: one row).</summary>
+/// <summary>Lays its active children out left to right in cells, in one row.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f, cellHeight = 200f;
-	public int maxPerLine;
+	public float cellWidth = 200f;
 
 	public void Reposition()
 	{
@@ -80,8 +79,7 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform child in transform)
 		{
 			if (!child.gameObject.activeSelf) continue;
-			int col = maxPerLine > 0 ? i % maxPerLine : i, row = maxPerLine > 0 ? i / maxPerLine : 0;
-			child.localPosition = new Vector3(col * cellWidth, -row * cellHeight, child.localPosition.z);
+			child.localPosition = new Vector3(i * cellWidth, 0f, child.localPosition.z);
 			i++;
 		}
 	}

@@ -31,7 +31,6 @@ public static class PhotonHost
 		PhotonNetwork.room = null;
 		PhotonNetwork.instantiated.Clear();
 		PhotonNetwork.lastViewId = 0;
-		PhotonNetwork.autoJoinLobby = true;
 	}
 
 	/// <summary>A room of other clients in the lobby list, with playerCount players in it (IDs 1 up).</summary>

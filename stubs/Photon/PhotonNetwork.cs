@@ -11,7 +11,7 @@ using UnityEngine;
 
 public enum PeerState { PeerCreated, Connecting, ConnectingToMasterserver, ConnectedToMaster, JoiningLobby, JoinedLobby, Joining, Joined, Leaving, Disconnecting, Disconnected }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered }
+public enum PhotonTargets { All, Others, AllBuffered }
 
 public enum DisconnectCause { ExceptionOnConnect, TimeoutDisconnect }
 
@@ -24,8 +24,6 @@ public static class PhotonNetwork
 	internal static readonly List<GameObject> instantiated = new List<GameObject>();
 	internal static int lastViewId;
 
-	/// <summary>Joins the lobby on reaching the master server; when false, OnConnectedToMaster is sent instead.</summary>
-	public static bool autoJoinLobby = true;
 
 	public static PhotonPlayer player { get; internal set; } = new PhotonPlayer(true, -1, "");
 	public static Room room { get; internal set; }
@@ -40,7 +38,7 @@ public static class PhotonNetwork
 
 	public static int GetPing() { return PhotonHost.Ping; }
 
-	public static RoomInfo[] GetRoomList() { return insideLobby ? PhotonHost.rooms.Where(r => r.visible).ToArray() : new RoomInfo[0]; }
+	public static RoomInfo[] GetRoomList() { return insideLobby ? PhotonHost.rooms.ToArray() : new RoomInfo[0]; }
 
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
@@ -60,7 +58,7 @@ public static class PhotonNetwork
 
 	public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers)
 	{
-		return Join("JoinRandomRoom", () => PhotonHost.rooms.FirstOrDefault(r => r.visible && r.HasSeat
+		return Join("JoinRandomRoom", () => PhotonHost.rooms.FirstOrDefault(r => r.HasSeat
 			&& (expectedMaxPlayers == 0 || r.maxPlayers == expectedMaxPlayers)
 			&& (expectedCustomRoomProperties == null || expectedCustomRoomProperties.All(p => Equals(r.customProperties[p.Key], p.Value)))),
 			"OnPhotonRandomJoinFailed", 32760, "No match found", false);
@@ -80,10 +78,7 @@ public static class PhotonNetwork
 		return Join("CreateRoom", () =>
 		{
 			if (PhotonHost.rooms.Any(r => r.name == name)) return null;
-			Room created = PhotonHost.AddRoom(name, o.maxPlayers, 0, o.customRoomProperties);
-			created.open = o.isOpen;
-			created.visible = o.isVisible;
-			return created;
+			return PhotonHost.AddRoom(name, o.maxPlayers, 0, o.customRoomProperties);
 		}, "OnPhotonCreateRoomFailed", 32766, "A game with the specified id already exists", true);
 	}
 
@@ -144,23 +139,18 @@ public static class PhotonNetwork
 			Send("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
 			Send("OnDisconnectedFromPhoton");
 		}
-		else if (autoJoinLobby) Next(PeerState.JoiningLobby, () =>
+		else Next(PeerState.JoiningLobby, () =>
 		{
 			state = PeerState.JoinedLobby;
 			Send("OnJoinedLobby");
 			Send("OnReceivedRoomListUpdate");
 		});
-		else
-		{
-			state = PeerState.ConnectedToMaster;
-			Send("OnConnectedToMaster");
-		}
 	}
 
 	static bool Join(string operation, Func<Room> find, string failed, short code, string message, bool create)
 	{
 		PeerState back = state;
-		if (back != PeerState.JoinedLobby && back != PeerState.ConnectedToMaster)
+		if (back != PeerState.JoinedLobby)
 		{
 			Debug.LogError(operation + "() failed: the client is not on the master server. Current state: " + back);
 			return false;

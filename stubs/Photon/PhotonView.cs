@@ -39,9 +39,8 @@ public class PhotonView : Photon.MonoBehaviour
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		bool here = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient;
-		if (target != PhotonTargets.MasterClient || !here) PhotonHost.SentRpcs.Add((this, methodName, target, parameters));
-		if (here) Execute(methodName, parameters);
+		PhotonHost.SentRpcs.Add((this, methodName, target, parameters));
+		if (target != PhotonTargets.Others) Execute(methodName, parameters);
 	}
 
 	// Calls the method on every script of this object that has it, missing optional arguments

@@ -25,7 +25,6 @@ public class RoomInfo
 {
 	internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 	internal int lastId;
-	internal bool open = true, visible = true;
 
 	public string name { get; }
 	public byte maxPlayers { get; }
@@ -40,7 +39,7 @@ public class RoomInfo
 	}
 
 	// maxPlayers 0 means no limit.
-	internal bool HasSeat { get { return open && (maxPlayers == 0 || playerCount < maxPlayers); } }
+	internal bool HasSeat { get { return maxPlayers == 0 || playerCount < maxPlayers; } }
 }
 
 public class Room : RoomInfo
@@ -52,7 +51,6 @@ public class Room : RoomInfo
 public class RoomOptions
 {
 	public byte maxPlayers;
-	public bool isVisible = true, isOpen = true;
 	public Hashtable customRoomProperties;
 	public string[] customRoomPropertiesForLobby;
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal bool done;
 		object waitFor;
@@ -33,7 +32,6 @@ namespace UnityEngine
 			if (done) return false;
 			if (endOfFrame >= 0) return endOfFramePhase && Host.frameCount >= endOfFrame;
 			if (endOfFramePhase || Host.frameCount <= yieldFrame) return false;
-			if (waitFor is Coroutine c) return c.done;
 			if (waitFor is AsyncOperation op) return op.isDone;
 			return Host.time + 1e-6 >= resumeAt;
 		}
@@ -52,7 +50,6 @@ namespace UnityEngine
 			object current = routine.Current;
 			if (current is WaitForSeconds wait) resumeAt = Host.time + wait.m_Seconds;
 			else if (current is WaitForEndOfFrame) endOfFrame = Host.inFrame && !Host.inEndOfFrame ? Host.frameCount : Host.frameCount + 1;
-			else if (current is IEnumerator nested) waitFor = owner.StartCoroutine(nested);
 			else waitFor = current;
 		}
 	}

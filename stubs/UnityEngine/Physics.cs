@@ -190,7 +190,6 @@ namespace UnityEngine
 				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
 				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
 				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
 			}
 		}
 

@@ -25,14 +25,12 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
-		public Shader shader;
 		internal Renderer owner;
 
-		public Material(Shader shader) { this.shader = shader; name = ""; }
+		public Material(Shader shader) { name = ""; }
 
 		public Material(Material source)
 		{
-			shader = source.shader;
 			name = source.name;
 			properties = new Dictionary<string, object>(source.properties);
 		}
