@@ -48,7 +48,7 @@ public class UIButtonColor : MonoBehaviour
 {
 	public enum State { Normal, Disabled }
 
-	public Color defaultColor = Color.white, disabledColor = Color.grey;
+	public Color defaultColor = Color.white, disabledColor = Color.gray;
 
 	public void SetState(State state, bool instant)
 	{
